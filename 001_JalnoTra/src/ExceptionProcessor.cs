@@ -53,12 +53,12 @@ namespace JalnoTra
         public void ProcessException(object sender, Exception ex, string message, ExceptionAction exceptionAction)
         {
             // The flags are checked independently, so an action may show, log, both, or neither.
-            if ((exceptionAction & ExceptionAction.ShowMessage) == ExceptionAction.ShowMessage)
+            if ((exceptionAction & ExceptionAction.Prompt) == ExceptionAction.Prompt)
             {
                 ShowMessage(sender, message);
             }
 
-            if ((exceptionAction & ExceptionAction.WriteLog) == ExceptionAction.WriteLog)
+            if ((exceptionAction & ExceptionAction.BackGround) == ExceptionAction.BackGround)
             {
                 try
                 {

@@ -1035,7 +1035,7 @@ namespace JalnoTra
 		{
 			// The error is reported through the shared handler with logging and alerting. The
 			// message text is prefixed with the localized communication message.
-			CurrentProvider.ExceptionHandler.ProcessException(this, new ExceptionData(new Exception(), communicate + e.ToString(), ExceptionAction.LoggingAndAlerting));
+			CurrentProvider.ExceptionHandler.ProcessException(this, new ExceptionData(new Exception(), communicate + e.ToString(), ExceptionAction.All));
 		}
 
 		private void btnQuit_Click(object sender, EventArgs e)

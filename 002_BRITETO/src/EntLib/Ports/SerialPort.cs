@@ -1,3 +1,5 @@
+using System;
+
 namespace BRITETO.EntLib.Ports
 {
     /// <summary>
@@ -31,4 +33,70 @@ namespace BRITETO.EntLib.Ports
         SeventBits = 7,
         EightBits = 8
     }
+}
+
+namespace BRITETO.EntLib.Ports
+{
+  /// <summary>
+  /// 串口参数设置类
+  /// </summary>
+  public class SerialPortSettings : IPortSettings
+  {
+    public string PortName { get; set; }
+    public SerialPortBaudRates BaudRate { get; set; }
+    public SerialPortDatabits DataBits { get; set; }
+
+    public SerialPortSettings()
+      : this("COM1", SerialPortBaudRates.BaudRate_9600, SerialPortDatabits.EightBits)
+    {
+    }
+
+    public SerialPortSettings(string portName, SerialPortBaudRates baudRate, SerialPortDatabits dataBits)
+    {
+      PortName = portName;
+      BaudRate = baudRate;
+      DataBits = dataBits;
+    }
+
+    /// <summary>
+    /// args[0] = port name; args[1] = baud rate; args[2] = data bits
+    /// </summary>
+    public void SetPortProperties(params string[] args)
+    {
+      PortName = args[0];
+      if (args.Length > 1) BaudRate = (SerialPortBaudRates)Convert.ToInt32(args[1]);
+      if (args.Length > 2) DataBits = (SerialPortDatabits)Convert.ToInt32(args[2]);
+    }
+
+    public string GenConfigureString()
+    {
+      return string.Join(",", new string[] { PortName, ((int)BaudRate).ToString(), ((int)DataBits).ToString() });
+    }
+
+    public void SetByConfigureString(string configure)
+    {
+      SetPortProperties(configure.Split(','));
+    }
+  }
+
+  /// <summary>
+  /// Represents a serial port
+  /// </summary>
+  public class SerialPortObject : BasePort, IPort
+  {
+    public SerialPortObject(SerialPortSettings portSettings)
+      : base(new IOPort(string.Format("COM,{0}", portSettings.GenConfigureString())), portSettings)
+    {
+    }
+
+    public string PortType
+    {
+      get { return "COM"; }
+    }
+
+    public bool SupportBidi
+    {
+      get { return true; }
+    }
+  }
 }
