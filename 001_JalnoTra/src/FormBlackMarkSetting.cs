@@ -308,7 +308,7 @@ namespace JalnoTra
         private void FormBlackMarkSetting_Load(object sender, EventArgs e)
         {
             gpbSensorPosition.Visible = isFactory;
-            byte[] HardInfo = printer.GetPrinterHardwareInfo(Command.S9DC);
+            byte[] HardInfo = printer.GetPrinterHardwareInfo(Command.GET_HARDWARE_SETTING);
             // Bit 0x10 of the first hardware-info byte marks black-mark support. Without it, the
             // form closes before any read.
             if ((HardInfo[0] & 0x10) > 0)

@@ -213,7 +213,7 @@ namespace JalnoTra
             bool ifOk = false;
             byte[] readData = new byte[1];
             //选择即时实时命令,检查打印机是否脱机
-            printer.SendSimpleCommand(BRITETO.Printer.Command.CheckPrinterAnyTime);
+            printer.SendSimpleCommand(BRITETO.Printer.Command.PRINTER_STATUS);
             printer.ReadData(ref readData, 0, readData.Length);
             // Bit 0x08 of the real-time status reply marks the printer as offline. The
             // offline-cause query only runs when that bit is set.
@@ -226,7 +226,7 @@ namespace JalnoTra
                 bool ifNoPaper;
                 bool ifError;
                 byte[] readData1 = new byte[1];
-                printer.SendSimpleCommand(BRITETO.Printer.Command.CheckPrinterOffLine);
+                printer.SendSimpleCommand(BRITETO.Printer.Command.PRINTER_OFFLINE_STATUS);
                 printer.ReadData(ref readData1, 0, readData1.Length);
                 // Offline-cause byte: 0x04 means cover open, 0x08 means the feed button is
                 // pressed, 0x20 means no paper. An all-zero byte is reported as an error.
@@ -254,7 +254,7 @@ namespace JalnoTra
             bool ifLack;
             bool ifReadwaysFail;
             byte[] readData = new byte[1];
-            printer.SendSimpleCommand(BRITETO.Printer.Command.CheckStatus);
+            printer.SendSimpleCommand(BRITETO.Printer.Command.PRINTER_ERROR_STATUS);
             printer.ReadData(ref readData, 0, readData.Length);
             // Error-status byte: 0x08 means cutter error, 0x20 means unrecoverable error, 0x40
             // means overheated.
@@ -277,7 +277,7 @@ namespace JalnoTra
 
         private void selectPrinterStatusInfo()
         {
-            printer.SendSimpleCommand(BRITETO.Printer.Command.SelectPrinterStatusInfo);
+            printer.SendSimpleCommand(BRITETO.Printer.Command.GET_PRINTER_PAPER_STATUS);
             printer.ReadData(ref readPaperStatus, 0, readPaperStatus.Length);
             // Paper sensor byte: 0x08 means near end and 0x40 means no paper. "Near end" is shown
             // only while paper is still present.

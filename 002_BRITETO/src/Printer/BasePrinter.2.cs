@@ -465,7 +465,7 @@ namespace BRITETO.Printer
             // sent, so this reports Failure.
             if (!CancelCommunication)
             {
-                e.EventType = (downloadResult == true ? DownloadNoticeEventType.Success : DownloadNoticeEventType.Failure);
+                e.EventType = (downloadResult == true ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.DownloadCompleteFailed);
                 e.TotalDownloadedSize = totalDownloadedSize;
                 this.FireDownloadEvent(e);
                 return downloadResult;
@@ -850,7 +850,7 @@ namespace BRITETO.Printer
             finally { }
             if (!CancelCommunication)
             {
-                e.EventType = (downloadResult == true ? DownloadNoticeEventType.Success : DownloadNoticeEventType.Failure);
+                e.EventType = (downloadResult == true ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.DownloadCompleteFailed);
                 e.TotalDownloadedSize = totalDownloadedSize;
                 this.FireDownloadEvent(e);
                 return downloadResult;
@@ -1220,7 +1220,7 @@ namespace BRITETO.Printer
             finally { }
             if (!CancelCommunication)
             {
-                e.EventType = (downloadResult == true ? DownloadNoticeEventType.Success : DownloadNoticeEventType.Failure);
+                e.EventType = (downloadResult == true ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.DownloadCompleteFailed);
                 e.TotalDownloadedSize = totalDownloadedSize;
                 this.FireDownloadEvent(e);
                 return downloadResult;

@@ -447,7 +447,7 @@ namespace BRITETO.Printer
             // Success is reported only when no cancel happened and the last packet was accepted.
             if (!CancelCommunication)
             {
-                noticeEventArgs.EventType = (bAllCompleted ? DownloadNoticeEventType.DownloadSuccessed : DownloadNoticeEventType.DownloadFailed);
+                noticeEventArgs.EventType = (bAllCompleted ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.DownloadCompleteFailed);
                 noticeEventArgs.TotalDownloadedSize = lDownloadSize;
                 FireDownloadEvent(noticeEventArgs);
                 return bAllCompleted;
@@ -723,7 +723,7 @@ namespace BRITETO.Printer
             }
             if (!CancelCommunication)
             {
-                noticeEventArgs.EventType = (bAllCompleted ? DownloadNoticeEventType.DownloadSuccessed : DownloadNoticeEventType.DownloadFailed);
+                noticeEventArgs.EventType = (bAllCompleted ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.DownloadCompleteFailed);
                 noticeEventArgs.TotalDownloadedSize = lDownloadSize;
                 FireDownloadEvent(noticeEventArgs);
                 return bAllCompleted;
@@ -1232,7 +1232,7 @@ namespace BRITETO.Printer
             }
             if (!this.CancelCommunication)
             {
-                noticeEventArgs.EventType = (bAllCompleted ? DownloadNoticeEventType.DownloadSuccessed : DownloadNoticeEventType.DownloadFailed);
+                noticeEventArgs.EventType = (bAllCompleted ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.DownloadCompleteFailed);
                 // The final event reports lDownloadSize, which this method never increases, while
                 // per-packet totals are kept in TotalDownloadedSize.
                 noticeEventArgs.TotalDownloadedSize = lDownloadSize;

@@ -426,7 +426,7 @@ namespace BRITETO.Printer
             }
             if (!this.CancelCommunication)
             {
-                e.EventType = (success) ? DownloadNoticeEventType.AllComplete : DownloadNoticeEventType.Error;
+                e.EventType = (success) ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.Error;
                 // totalDownloadedSize is never added to in this method, so the final event always
                 // reports 0 here.
                 e.TotalDownloadedSize = totalDownloadedSize;
