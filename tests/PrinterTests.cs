@@ -101,13 +101,15 @@ namespace Tests
         }
 
         [Fact]
-        public void IdAndSnAreWrittenWithHardwareSettingsAndChecksum()
+        public void DeviceInfoIsReadAndIdSnWrittenWithHardwareSettingsAndChecksum()
         {
             var fake = new FakePrinter()
                 .On(new byte[] { 0x1F, 0x1B, (byte)Command.GET_HARDWARE_SETTING }, new byte[] { 1, 2, 3, 4 })
-                .On(new byte[] { 0x1F, 0x1B, (byte)Command.SET_ID_SN }, new byte[] { 0x00 }, 259);
+                .On(new byte[] { 0x1F, 0x1B, (byte)Command.SET_ID_SN }, new byte[] { 0x00 }, 259)
+                .On(new byte[] { 0x1F, 0x1B, (byte)Command.GET_INTERFACE_BOARD }, new byte[] { 0x07 });
             using (fake)
             {
+                Assert.Equal(0x07, fake.Printer("TP805").GetInterfaceBoardInfo(Command.GET_INTERFACE_BOARD));
                 Assert.True(fake.Printer("TP805").SetIDSNPNFI("ID01", "SN02", "TP805", "Maker"));
                 byte[] command = fake.Requests.Last();
                 Assert.Equal(259, command.Length);
@@ -226,6 +228,38 @@ namespace Tests
                     Assert.False(printer.DownloadFonts(file));
                     Assert.Equal(-96, sends);
                     Assert.Contains(DownloadNoticeEventType.Error, events);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ImageDownloadInGModeSendsHeaderAndBitmap()
+        {
+            string file = Path.GetTempFileName() + ".bmp";
+            using (var bmp = new System.Drawing.Bitmap(64, 32))
+            {
+                using (var g = System.Drawing.Graphics.FromImage(bmp))
+                    g.Clear(System.Drawing.Color.Black);
+                bmp.Save(file);
+            }
+            try
+            {
+                using (var fake = new FakePrinter())
+                {
+                    BasePrinter printer = fake.Printer("TP805");
+                    var events = new List<DownloadNoticeEventType>();
+                    Record(printer, events);
+                    Assert.True(printer.DownloadImagesGMode(new[] { file }, true, false, new byte[0]));
+                    byte[] sent = fake.Peer.WaitFor(11 + 64 * 32 / 8);
+                    Assert.Equal(11 + 64 * 32 / 8, sent[3] + sent[4] * 256);
+                    Assert.Equal(new byte[] { (byte)'0', (byte)'0' }, sent.Skip(8).Take(2));
+                    Assert.Equal(new byte[] { 64, 0, 32, 0 }, sent.Skip(11).Take(4));
+                    Assert.Equal(DownloadNoticeEventType.DownloadCompleteSuccessful, events.Last());
+                    Assert.Contains(DownloadNoticeEventType.CompleteOnePacket, events);
                 }
             }
             finally

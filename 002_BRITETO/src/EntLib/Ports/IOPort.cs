@@ -77,8 +77,18 @@ namespace BRITETO.EntLib.Ports
           serialPort.ReadBufferSize = ReadBufferSize;
           serialPort.WriteBufferSize = WriteBufferSize;
           serialPort.WriteTimeout = WriteTimeout;
-          serialPort.Open();
-          stream = serialPort.BaseStream;
+          try
+          {
+            serialPort.Open();
+            stream = serialPort.BaseStream;
+          }
+          catch (IOException)
+          {
+            // A pseudo terminal (such as socat's) has no modem lines, which Mono's SerialPort
+            // sets on open; the device is then used as a plain stream.
+            serialPort = null;
+            stream = new FileStream(settings[0], FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
+          }
           break;
         case "USB":
         case "LPT":
