@@ -19,10 +19,6 @@ namespace BRITETO.ProvideBase {
       this.logFileFullName = logFileFullName;
     }
 
-    public string LogFileFullName {
-      get { return logFileFullName; }
-    }
-
     /// <summary>
     /// 组合日志文件全名
     /// <para>An empty directory is the program's folder. withDate adds _yyyyMMdd to the name, an
