@@ -284,5 +284,14 @@ namespace BRITETO.Printer.PrinterConfigure {
                 return ResourceManager.GetString("UnknowError1", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to "Each value must be a whole number from 0 to 255.".
+        /// </summary>
+        public static string InvalidByteValue {
+            get {
+                return ResourceManager.GetString("InvalidByteValue", resourceCulture);
+            }
+        }
     }
 }
