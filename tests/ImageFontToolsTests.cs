@@ -93,13 +93,11 @@ namespace Tests
                     form.SetPrinter(printer, false, printer.iWhichProtocol);
                     form.Show();
                     // 8000 bytes free is less than one 8 KB slot: no more images fit.
-                    var messages = new List<string>();
-                    Ui.Dismiss(() => Click(form, "btnDownload"), dialog =>
+                    List<string> messages = Ui.Dismiss(() => Click(form, "btnDownload"), dialog =>
                     {
-                        ListBox files = Get<ListBox>(dialog, "lstFiles");
-                        messages.AddRange(Ui.Dismiss(() => Click(dialog, "btnDownload")));
-                        files.Items.Add(tooWide);
-                        messages.AddRange(Ui.Dismiss(() => Click(dialog, "btnDownload")));
+                        Click(dialog, "btnDownload");
+                        Get<ListBox>(dialog, "lstFiles").Items.Add(tooWide);
+                        Click(dialog, "btnDownload");
                     });
                     Assert.Equal(new[] { ResourceMine.ImageErrror_NotSelectFile, "Too many pictures: at most 0 can be downloaded." }, messages);
                 }
