@@ -142,6 +142,24 @@ namespace JalnoTra {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to "The transfer failed: ".
+        /// </summary>
+        public static string DownloadFailed {
+            get {
+                return ResourceManager.GetString("DownloadFailed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to "The file was sent to the printer.".
+        /// </summary>
+        public static string DownloadSuccess {
+            get {
+                return ResourceManager.GetString("DownloadSuccess", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to "ETB commands executed: ".
         /// </summary>
         public static string ETBCommandCount {
