@@ -113,6 +113,7 @@ namespace JalnoTra
             this.button1.ImageKey = BRITETO.Printer.PrinterConfigure.ResourceMine.String1;
             this.button1.Name = "button1";
             this.button1.UseVisualStyleBackColor = true;
+            this.button1.Click += new System.EventHandler(this.btnClose_Click);
             // 
             // FormServerSettingEthernet
             // 
