@@ -1136,7 +1136,7 @@ namespace JalnoTra
 			})[0].Trim());
 			// A process with this name is killed while the tool runs. _jkl records that so
 			// FormClosed can start it again.
-			Process[] processes = Process.GetProcesses();
+			Process[] processes = Process.GetProcessesByName("DALNERIXServer");
 			foreach (Process process in processes)
 			{
 				if (process.ProcessName == "DALNERIXServer")

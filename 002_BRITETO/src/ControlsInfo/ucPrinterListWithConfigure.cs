@@ -161,8 +161,12 @@ namespace BRITETO.ControlsInfo.Res
             ShowSettings(NewSettings(portType).GenConfigureString());
         }
 
+        /// <summary>
+        /// A pick enables the connection test; the main window may narrow that by model.
+        /// </summary>
         private void lstPrinter_SelectedIndexChanged(object sender, EventArgs e)
         {
+            btnConnectTest.Enabled = SelectedPrinter();
             if (SelectedPrinter())
             {
                 DataRow row = CurrentRow();
