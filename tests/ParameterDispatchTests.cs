@@ -1,8 +1,9 @@
 using System;
-using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using BRITETO.ControlsInfo.Res;
 using BRITETO.Printer;
 using BRITETO.Printer.Settings;
 using JalnoTra;
@@ -12,10 +13,21 @@ namespace Tests
 {
     /// <summary>
     /// FormFunctionTest's Parameter Setting button: which form each model gets, and the Star
-    /// models' switch around the dialog. Left out of the build until FormFunctionTest compiles.
+    /// models' switch around the dialog.
     /// </summary>
-    public class ParameterDispatchTests
+    [Collection("PrinterList")]
+    public class ParameterDispatchTests : IDisposable
     {
+        public ParameterDispatchTests()
+        {
+            File.Delete(PrinterListTests.ListFile);
+        }
+
+        public void Dispose()
+        {
+            File.Delete(PrinterListTests.ListFile);
+        }
+
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
         private static object Member(object o, string name)
@@ -24,25 +36,15 @@ namespace Tests
             return field != null ? field.GetValue(o) : o.GetType().GetProperty(name, Any).GetValue(o);
         }
 
-        private static void Set(object o, string name, object value) => o.GetType().GetField(name, Any).SetValue(o, value);
-
         /// <summary>
         /// Presses Parameter Setting with the model selected in the main window's list and its
         /// printer on the fake; onDialog drives the form that opens. Returns that form's type.
         /// </summary>
         private static Type PressParameterSetting(FormFunctionTest main, string model, FakePrinter fake, Action<Form> onDialog = null)
         {
-            // The selected list entry ("model | port type | port settings", key ID).
-            object list = Member(main, "ucPrinterListWithConfigure1");
-            DataTable printers = (DataTable)Member(list, "dtPrinters");
-            DataRow row = printers.NewRow();
-            foreach (DataColumn column in printers.Columns.Cast<DataColumn>().Where(c => c.DataType == typeof(string)))
-                row[column] = column.ColumnName == "ID" ? "1" : model + " | TCPIP | 127.0.0.1:" + fake.Peer.Port;
-            printers.Rows.Add(row);
-            ((ListControl)Member(list, "lstPrinter")).SelectedValue = "1";
-            Set(main, "printer", fake.Printer(model));
-            Set(main, "strPrinterName", "," + model + ",");
-            Set(main, "portChanged", false);
+            // The printer is added to the main window's list as the user adds it, which picks it.
+            main.Show();
+            PrinterListTests.Add((ucPrinterListWithConfigure)Member(main, "ucPrinterListWithConfigure1"), model, "TCPIP", "127.0.0.1", fake.Peer.Port.ToString());
 
             Type opened = null;
             var messages = Ui.Dismiss(

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
 using System.Net.Sockets;
@@ -23,6 +24,10 @@ namespace BRITETO.EntLib.Ports
     private Thread readerThread;
     private readonly MemoryStream received = new MemoryStream();
     private readonly object syncReceived = new object();
+
+    // The port last opened on each device path. A reader that was blocked on the device when its
+    // port closed wakes with the next data there, which belongs to that port.
+    private static readonly Dictionary<string, IOPort> deviceOwners = new Dictionary<string, IOPort>();
 
     public IOPort(string configure)
     {
@@ -97,6 +102,9 @@ namespace BRITETO.EntLib.Ports
         default:
           throw new NotSupportedException(portType);
       }
+      if (stream is FileStream)
+        lock (deviceOwners)
+          deviceOwners[settings[0]] = this;
       lock (syncReceived)
         received.SetLength(0);
       readerThread = new Thread(ReadLoop);
@@ -169,23 +177,37 @@ namespace BRITETO.EntLib.Ports
         {
           byte[] data = new byte[n];
           Array.Copy(chunk, data, n);
-          Action<byte[]> handler = Received;
-          if (handler != null)
+          if (stream != s)
           {
-            handler(data);
-            continue;
+            IOPort owner;
+            lock (deviceOwners)
+              deviceOwners.TryGetValue(settings[0], out owner);
+            if (owner != null && owner.IsOpen)
+              owner.Keep(data);
+            return;
           }
-          lock (syncReceived)
-          {
-            received.Write(data, 0, n);
-            Monitor.PulseAll(syncReceived);
-          }
+          Keep(data);
         }
       }
       catch (Exception)
       {
         if (stream == s && Error != null)
           Error(this, EventArgs.Empty);
+      }
+    }
+
+    private void Keep(byte[] data)
+    {
+      Action<byte[]> handler = Received;
+      if (handler != null)
+      {
+        handler(data);
+        return;
+      }
+      lock (syncReceived)
+      {
+        received.Write(data, 0, data.Length);
+        Monitor.PulseAll(syncReceived);
       }
     }
   }
