@@ -28,6 +28,8 @@ namespace JalnoTra
                 ProgramType = args[0];
             }
             Application.EnableVisualStyles();
+            // An error that no handler catches goes to the shared handler: a message and the error log.
+            Application.ThreadException += (sender, e) => CurrentProvider.ExceptionHandler.ProcessException(sender, e.Exception);
             do
             {
                 Application.Run(new FormFunctionTest(args));
