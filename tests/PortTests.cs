@@ -142,6 +142,31 @@ namespace Tests
         }
 
         [Fact]
+        public void DevicePortOpenedAgainOnTheSameTerminalGetsEachReply()
+        {
+            string pty = Path.Combine(Path.GetTempPath(), "pty" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            using (var peer = new LoopbackPeer(chunk => new byte[] { 0x12 }))
+            using (var socat = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("socat", "pty,raw,echo=0,link=" + pty + " tcp:127.0.0.1:" + peer.Port) { UseShellExecute = false }))
+            {
+                for (int i = 0; i < 100 && !File.Exists(pty); i++)
+                    System.Threading.Thread.Sleep(30);
+                // The first port's reader is still blocked on the terminal when the next port
+                // opens it (as the printer builds its port anew); the reply belongs to the new port.
+                for (int i = 0; i < 3; i++)
+                {
+                    IPort port = PortUtility.CreatePortObjectFromPortSettins(new SerialPortSettings(pty, SerialPortBaudRates.BaudRate_9600, SerialPortDatabits.EightBits));
+                    port.OpenPort();
+                    port.WriteData(new byte[] { 0x10, 0x04, 0x01 }, 0, 3);
+                    byte[] reply = new byte[1];
+                    Assert.Equal(1, port.ReadData(reply, 0, 1, true));
+                    Assert.Equal(0x12, reply[0]);
+                    port.ClosePort();
+                }
+                socat.Kill();
+            }
+        }
+
+        [Fact]
         public void BaseLoggerWritesAnExceptionToItsFile()
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
