@@ -22,7 +22,7 @@ namespace Tests
         /// <summary>The role switch Program.Main sets from the command line.</summary>
         private static void Role(string programType)
         {
-            typeof(FormAdvancedSettings).Assembly.GetType("JalnoTra.Program").GetField("ProgramType").SetValue(null, programType);
+            Program.ProgramType = programType;
         }
 
         /// <summary>FormAdvancedSettings as FormFunctionTest opens it, shown.</summary>

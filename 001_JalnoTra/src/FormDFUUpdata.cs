@@ -38,16 +38,9 @@ namespace JalnoTra
 
         private void btnUpdate_Click(object sender, EventArgs e)
         {
-            byte[] data;
-            try
-            {
-                data = File.ReadAllBytes(txtFile.Text);
-            }
-            catch (Exception)
-            {
-                MessageBox.Show(MyResources.loadFileError + txtFile.Text);
+            byte[] data = FormGDL.ReadChosenFile(txtFile.Text);
+            if (data == null)
                 return;
-            }
             try
             {
                 printer.OpenPort();

@@ -27,16 +27,9 @@ namespace JalnoTra
 
         private void btnDownload_Click(object sender, EventArgs e)
         {
-            byte[] data;
-            try
-            {
-                data = File.ReadAllBytes(txtFile.Text);
-            }
-            catch (Exception)
-            {
-                MessageBox.Show(MyResources.loadFileError + txtFile.Text);
+            byte[] data = FormGDL.ReadChosenFile(txtFile.Text);
+            if (data == null)
                 return;
-            }
             try
             {
                 printer.OpenPort();
@@ -63,6 +56,22 @@ namespace JalnoTra
             catch (Exception ex)
             {
                 MessageBox.Show(MyResources.DownloadFailed + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// The chosen file's bytes; null, after its message, when the file cannot be read.
+        /// </summary>
+        internal static byte[] ReadChosenFile(string fileName)
+        {
+            try
+            {
+                return File.ReadAllBytes(fileName);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(MyResources.loadFileError + fileName);
+                return null;
             }
         }
 
