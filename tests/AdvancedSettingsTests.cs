@@ -88,6 +88,29 @@ namespace Tests
         }
 
         [Fact]
+        public void BlackMarkOffsetBelowItsMinimumIsClampedWhateverItsSign()
+        {
+            byte[] read = Bytes(0x12, 0xB9, 0xA4, 0xB3, 0xCC, 0xC3, 0xFC, 0xC1, 0xEE, 0xF4, 0x01, 0x52);
+            using (var fake = new FakePrinter().On(Bytes(0x1F, 0x1B, 0x24), Bytes(0x10, 0, 0, 0)).On(Bytes(0x1D, 0x49, 0x41), Ascii("_V1.40\0"))
+                .On(read, Bytes(1, 0, 1, 0, 0, 0x50, 0x00, 1, 0x28, 0x00)))
+            using (var form = Open(fake.Printer("TP805"), "-Customer"))
+            {
+                var typed = new System.Collections.Generic.List<string>();
+                Through(form, "btnBlackMarkSetting", dialog =>
+                {
+                    var print = Find<TextBox>(dialog, "txtPrintStartPosition");
+                    foreach (string text in new[] { "-", "-30", "-3" })
+                    {
+                        print.Text = text;
+                        typed.Add(print.Text);
+                    }
+                });
+                // TP805's print start limit is -14 mm.
+                Assert.Equal(new[] { "-", "-14", "-3" }, typed);
+            }
+        }
+
+        [Fact]
         public void EthernetServerAddressIsReadAndWritten()
         {
             using (var fake = new FakePrinter().On(Bytes(0x1D, 0x28, 0x45, 0x02, 0x00, 0x06, 0x0B), Bytes(100, 1, 168, 192, 0x23, 0x8C)))

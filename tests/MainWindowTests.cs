@@ -79,11 +79,14 @@ namespace Tests
                 Assert.Equal(",CB5V,", Field<string>(form, "strPrinterName"));
                 Assert.False(parameter.Enabled);
                 Assert.True(firmware.Enabled);
+                Assert.True(list.btnConnectTest.Enabled);
                 Pick(form, 1);
                 Assert.True(parameter.Enabled);
-                // A YModem model updates over COM (in its COM list) but not over LPT.
+                // A YModem model updates over COM (in its COM list) but not over LPT; it has no
+                // connection test (NIsHaveConnectTestPrinterList).
                 Pick(form, 2);
                 Assert.True(firmware.Enabled);
+                Assert.False(list.btnConnectTest.Enabled);
                 Pick(form, 3);
                 Assert.Equal(",HM-R300,", Field<string>(form, "strPrinterName"));
                 Assert.False(firmware.Enabled);

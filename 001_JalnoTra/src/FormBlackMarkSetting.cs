@@ -281,14 +281,13 @@ namespace JalnoTra
         }
 
         /// <summary>
-        /// Clamps positive text below the minimum. Text starting with '-' is never checked, because
-        /// every minimum here is zero or negative, so this check only acts when both are 0.
+        /// Clamps text below the minimum, whatever its sign. A lone '-' while typing is left as it is.
         /// </summary>
         private void CheckValue(object sender, EventArgs e)
         {
             if (sender == txtPrintStartPosition)
             {
-                if (txtPrintStartPosition.Text.Trim().Length > 0 && txtPrintStartPosition.Text.Trim().Substring(0, 1) != "-" && int.Parse(txtPrintStartPosition.Text.Trim()) < MinPSP)
+                if (txtPrintStartPosition.Text.Trim().Length > 0 && txtPrintStartPosition.Text.Trim() != "-" && int.Parse(txtPrintStartPosition.Text.Trim()) < MinPSP)
                 {
                     txtPrintStartPosition.Text = MinPSP.ToString();
                 }
@@ -297,7 +296,7 @@ namespace JalnoTra
             {
                 if (sender == txtCutterStartPosition)
                 {
-                    if (txtCutterStartPosition.Text.Trim().Length > 0 && txtCutterStartPosition.Text.Trim().Substring(0, 1) != "-" && int.Parse(txtCutterStartPosition.Text.Trim()) < MinCSP)
+                    if (txtCutterStartPosition.Text.Trim().Length > 0 && txtCutterStartPosition.Text.Trim() != "-" && int.Parse(txtCutterStartPosition.Text.Trim()) < MinCSP)
                     {
                         txtCutterStartPosition.Text = MinCSP.ToString();
                     }

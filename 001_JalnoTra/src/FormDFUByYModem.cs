@@ -60,6 +60,7 @@ namespace JalnoTra
                     }
                 });
             ymodem.Progress = ShowProgress;
+            progressBar1.Value = 0;
             try
             {
                 ymodem.Send(Path.GetFileName(txtFile.Text), data);

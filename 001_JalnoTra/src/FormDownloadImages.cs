@@ -28,6 +28,8 @@ namespace JalnoTra
             InitializeComponent();
             this.printer = printer;
             this.fMode = fMode;
+            // DownloadImagesFMode does not read the replace flag.
+            chkOverride.Visible = !fMode;
             printer.iWhichProtocol = whichProtocol;
             maxCount = printer.MaxImageCount;
             printer.SetDownloadEvent(this, OnDownloadNotice);

@@ -41,6 +41,7 @@ namespace JalnoTra
             }
             try
             {
+                progressBar1.Value = 0;
                 progressBar1.Maximum = data.Length;
                 byte[] chunk = new byte[1024];
                 for (int offset = 0; offset < data.Length; offset += chunk.Length)

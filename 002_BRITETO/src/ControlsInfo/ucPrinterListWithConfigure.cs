@@ -162,11 +162,12 @@ namespace BRITETO.ControlsInfo.Res
         }
 
         /// <summary>
-        /// A pick enables the connection test; the main window may narrow that by model.
+        /// A pick enables the connection test unless the model is in
+        /// GlobalConst.NIsHaveConnectTestPrinterList, as in the main window.
         /// </summary>
         private void lstPrinter_SelectedIndexChanged(object sender, EventArgs e)
         {
-            btnConnectTest.Enabled = SelectedPrinter();
+            btnConnectTest.Enabled = SelectedPrinter() && !GlobalConst.NIsHaveConnectTestPrinterList.Contains(CurrentRow()["Model"].ToString());
             if (SelectedPrinter())
             {
                 DataRow row = CurrentRow();
@@ -206,6 +207,7 @@ namespace BRITETO.ControlsInfo.Res
             row["PortType"] = portType;
             row["Settings"] = settings;
             row.EndEdit();
+            lstPrinter.Invalidate();
             SaveList();
         }
 

@@ -569,12 +569,12 @@ namespace BRITETO.PrinterSetting
     }
 
     /// <summary>
-    /// Only the keystrokes 0-9 reach the box, so a minus sign cannot be typed. Text can still
-    /// arrive in other ways, so the parse calls elsewhere must handle non-numeric text.
+    /// Only the keystrokes 0-9 and Backspace reach the box, so a minus sign cannot be typed. Text
+    /// can still arrive in other ways, so the parse calls elsewhere must handle non-numeric text.
     /// </summary>
     private void Do(object sender, KeyPressEventArgs e)
     {
-      if (e.KeyChar < '0' || e.KeyChar > '9')
+      if ((e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != '\b')
       {
         e.Handled = true;
       }
