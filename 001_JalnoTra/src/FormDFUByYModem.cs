@@ -60,7 +60,7 @@ namespace JalnoTra
                     }
                 });
             ymodem.Progress = ShowProgress;
-            progressBar1.Value = 0;
+            ShowProgress(0, data.Length);
             try
             {
                 ymodem.Send(Path.GetFileName(txtFile.Text), data);

@@ -55,7 +55,7 @@ namespace JalnoTra
                 block => printer.WriteData(block, block.Length),
                 () => printer.ReadDataS(ref one, 0, 1, true) > 0 ? one[0] : -1);
             ymodem.Progress = ShowProgress;
-            progressBar1.Value = 0;
+            ShowProgress(0, data.Length);
             try
             {
                 ymodem.Send(Path.GetFileName(txtFile.Text), data);
