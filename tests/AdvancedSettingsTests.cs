@@ -60,8 +60,9 @@ namespace Tests
         public void BlackMarkReadsOffsetsInMillimetresAndWritesOnlyTheChangedOnes()
         {
             byte[] read = Bytes(0x12, 0xB9, 0xA4, 0xB3, 0xCC, 0xC3, 0xFC, 0xC1, 0xEE, 0xF4, 0x01, 0x52);
+            // 85 units are 10.625 mm and 43 units 5.375 mm: shown rounded, and not sent again unchanged.
             using (var fake = new FakePrinter().On(Bytes(0x1F, 0x1B, 0x24), Bytes(0x10, 0, 0, 0)).On(Bytes(0x1D, 0x49, 0x41), Ascii("_V1.40\0"))
-                .On(read, Bytes(1, 0, 1, 0, 0, 0x50, 0x00, 1, 0x28, 0x00)))
+                .On(read, Bytes(1, 0, 1, 0, 0, 0x55, 0x00, 1, 0x2B, 0x00)))
             using (var form = Open(fake.Printer("TP805"), "-Factory", true))
             {
                 string print = null, cutter = null;
@@ -78,7 +79,7 @@ namespace Tests
                     Find<TextBox>(dialog, "txtCutterStartPosition").Text = "-6";
                     Find<Button>(dialog, "btnWrite").PerformClick();
                 });
-                Assert.Equal(new[] { "10", "-5", "True" }, new[] { print, cutter, sensorShown.ToString() });
+                Assert.Equal(new[] { "11", "-5", "True" }, new[] { print, cutter, sensorShown.ToString() });
                 Assert.Equal(new[] { JalnoTra.MyResources.SettingNoModify, JalnoTra.MyResources.SavingSettingOK }, texts);
                 // The unchanged Write sent nothing. 12 mm is 96 units (sign 0), -6 mm is 48 units (sign 1),
                 // then the re-adjust command.
@@ -113,7 +114,7 @@ namespace Tests
         [Fact]
         public void EthernetServerAddressIsReadAndWritten()
         {
-            using (var fake = new FakePrinter().On(Bytes(0x1D, 0x28, 0x45, 0x02, 0x00, 0x06, 0x0B), Bytes(100, 1, 168, 192, 0x23, 0x8C)))
+            using (var fake = new FakePrinter().On(Bytes(0x1D, 0x28, 0x45, 0x02, 0x00, 0x06, 0x0B), Bytes(100, 1, 168, 192, 0x8C, 0x23)))
             using (var form = Open(fake.Printer("TP805"), "-Customer"))
             {
                 string address = null;
@@ -123,14 +124,14 @@ namespace Tests
                     Find<TextBox>(dialog, "txtSIP4").Text = "";
                     Find<Button>(dialog, "btnServerIPSet").PerformClick();
                     Find<TextBox>(dialog, "txtSIP4").Text = "200";
-                    Find<TextBox>(dialog, "txtSIPPort").Text = "9000";
                     Find<Button>(dialog, "btnServerIPSet").PerformClick();
                 });
                 Assert.Equal("192.168.1.100:9100", address);
                 Assert.Equal(2, texts.Count);
                 Assert.NotEqual(JalnoTra.MyResources.SavingSettingOK, texts[0]);
                 Assert.Equal(JalnoTra.MyResources.SavingSettingOK, texts[1]);
-                Assert.EndsWith(BitConverter.ToString(Bytes(0x1D, 0x28, 0x45, 0x04, 0x00, 0x05, 0x0B, 0x06, 0x00, 200, 1, 168, 192, 0x28, 0x23, 0x1D, 0x28, 0x45, 0x04, 0x00, 0x02, 0x4F, 0x55, 0x54)),
+                // The port, left as read, goes back low byte first as it came.
+                Assert.EndsWith(BitConverter.ToString(Bytes(0x1D, 0x28, 0x45, 0x04, 0x00, 0x05, 0x0B, 0x06, 0x00, 200, 1, 168, 192, 0x8C, 0x23, 0x1D, 0x28, 0x45, 0x04, 0x00, 0x02, 0x4F, 0x55, 0x54)),
                     BitConverter.ToString(Sent(fake)));
             }
         }
@@ -239,18 +240,21 @@ namespace Tests
         public void BluetoothSettingsAreReadAndWritten()
         {
             string get = "\u001B\u001C& V1 getval \"";
+            BasePrinter printer;
             using (var fake = new FakePrinter().On(Ascii(get + "bt_svcmask\"\r\n"), Ascii("\"001f\"\r\n"))
                 .On(Ascii(get + "bt_multiconn\"\r\n"), Ascii("\"enable\"\r\n")).On(Ascii(get + "bt_randomaddr\"\r\n"), Ascii("\"disable\"\r\n")))
-            using (var form = Open(fake.Printer("TP85"), "-Factory"))
+            using (var form = Open(printer = fake.Printer("TP85"), "-Factory"))
             {
                 string shown = null;
                 var texts = Through(form, "btnSetBTFunction", dialog =>
                 {
-                    shown = Find<TextBox>(dialog, "txtMask").Text + "," + Find<RadioButton>(dialog, "rdbLFD").Checked + "," + Find<RadioButton>(dialog, "radioButton2").Checked;
+                    // The port the dialog opened for its reads is closed again.
+                    shown = Find<TextBox>(dialog, "txtMask").Text + "," + Find<RadioButton>(dialog, "rdbLFD").Checked + "," + Find<RadioButton>(dialog, "radioButton2").Checked
+                        + "," + printer.IsPortOpen;
                     Find<RadioButton>(dialog, "radioButton2").Checked = true;
                     Find<Button>(dialog, "btnSetMask").PerformClick();
                 });
-                Assert.Equal("001F,True,False", shown);
+                Assert.Equal("001F,True,False,False", shown);
                 Assert.Equal(new[] { ResourceMine.SavingSettingOK }, texts);
                 Assert.EndsWith("setval \"bt_multiconn\" \"enable\"\r\n\u001B\u001C& V1 setval \"bt_randomaddr\" \"enable\"\r\n\u001B\u001C& V1 setval \"bt_svcmask\" 001F\r\n",
                     Encoding.ASCII.GetString(Sent(fake)));

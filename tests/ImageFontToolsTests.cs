@@ -132,7 +132,17 @@ namespace Tests
         [Fact]
         public void DownloadImagesFModeSendsThePictures()
         {
-            string picture = Bmp(16, 8);
+            string picture = Path.GetTempFileName() + ".bmp";
+            using (var bmp = new Bitmap(16, 8))
+            {
+                using (var g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.Black);
+                    // The right half orange (red 255, green 128, blue 0), a light grey of about 151.
+                    g.FillRectangle(new SolidBrush(Color.FromArgb(255, 128, 0)), 8, 0, 8, 8);
+                }
+                bmp.Save(picture, System.Drawing.Imaging.ImageFormat.Bmp);
+            }
             try
             {
                 using (var fake = new FakePrinter())
@@ -141,10 +151,13 @@ namespace Tests
                     form.Show();
                     Get<ListBox>(form, "lstFiles").Items.Add(picture);
                     Assert.Equal(new[] { ResourceMine.Success }, Ui.Dismiss(() => Click(form, "btnDownload")));
-                    // FS q 1, then width 2 bytes and height 1 row of 8, then the 16 columns of black.
+                    // FS q 1, then width 2 bytes and height 1 row of 8, then the 16 columns: 8 of black,
+                    // then 8 of orange, mostly white dots.
                     byte[] sent = fake.Peer.WaitFor(3 + 4 + 16);
                     Assert.Equal(new byte[] { 0x1C, 0x71, 1, 2, 0, 1, 0 }, sent.Take(7));
-                    Assert.All(sent.Skip(7), b => Assert.Equal(0xFF, b));
+                    Assert.All(sent.Skip(7).Take(8), b => Assert.Equal(0xFF, b));
+                    int black = sent.Skip(15).Sum(b => Enumerable.Range(0, 8).Count(i => (b >> i & 1) == 1));
+                    Assert.InRange(black, 1, 32);
                     Assert.Equal(100, Get<ProgressBar>(form, "progressBar1").Value * 100 / Get<ProgressBar>(form, "progressBar1").Maximum);
                 }
             }

@@ -116,6 +116,25 @@ namespace Tests
         }
 
         [Fact]
+        public void FirmwareUpdateThatFailsShowsItsError()
+        {
+            var closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            closed.Start();
+            int port = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
+            closed.Stop();
+            using (FormFunctionTest form = MainWindow("-Customer"))
+            {
+                var firmware = Field<Button>(form, "btnFWUpdate");
+                // Nothing picked, so the printer object is never built.
+                Assert.Single(Ui.Dismiss(() => firmware.PerformClick()));
+                // A model outside the USB list and the TP series, whose printer does not answer.
+                PrinterListTests.Add(Field<ucPrinterListWithConfigure>(form, "ucPrinterListWithConfigure1"), "CB5V", "TCPIP", "127.0.0.1", port.ToString());
+                Pick(form, 0);
+                Assert.Single(Ui.Dismiss(() => firmware.PerformClick()));
+            }
+        }
+
+        [Fact]
         public void ToolButtonOpensItsToolForThePickedPrinter()
         {
             using (var fake = new FakePrinter())

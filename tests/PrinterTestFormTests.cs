@@ -88,9 +88,16 @@ namespace Tests
             using (var form = Open(fake, "TP805"))
             {
                 string status = null;
-                Click(form, "btnPrinterStatus", dialog => status = Field<TextBox>(dialog, "txtBoxPrinterStatus").Text);
+                bool open = false;
+                Click(form, "btnPrinterStatus", dialog =>
+                {
+                    status = Field<TextBox>(dialog, "txtBoxPrinterStatus").Text;
+                    open = Field<BasePrinter>(form, "printer").IsPortOpen;
+                });
                 string[] expected = { MyResources.noPaper, MyResources.printerIsOffline, MyResources.coverIsOpen, MyResources.cutterError };
                 Assert.Equal(expected, status.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries));
+                // The status window leaves the port that the Printer Test window opened open.
+                Assert.True(open);
             }
         }
 

@@ -51,6 +51,9 @@ namespace Tests
                 Assert.Equal(1, fake.Printer("DP-24").QueryProtocol());
                 Assert.Equal(0, fake.Printer("TP805").QueryProtocol());
             }
+            // A byte that names no known protocol counts as ESC.
+            using (var odd = new FakePrinter().On(new byte[] { 0x1b, 0x1b, 0x08 }, new byte[] { 0x37 }))
+                Assert.Equal(0, odd.Printer("DP-24").QueryProtocol());
         }
 
         [Fact]
@@ -134,6 +137,25 @@ namespace Tests
                 ExceptionData error = Assert.Throws<ExceptionData>(() => fake.Printer("TP805").SetIDSNPNFI("ID01", "SN02", "TP805", "Maker"));
                 Assert.Equal(BRITETO.Printer.PrinterConfigure.ResourceMine.SettingError, error.Message);
                 Assert.Equal(6, fake.Requests.Count(r => r.Length == 259));
+            }
+        }
+
+        [Fact]
+        public void IdOrSnFieldClosesOnlyAPortItOpened()
+        {
+            using (var fake = new FakePrinter())
+            {
+                BasePrinter printer = fake.Printer("TP805");
+                printer.SetDeviceAnyInfo("ID01", Command.SET_ID);
+                Assert.False(printer.IsPortOpen);
+                printer.SetDeviceAnyInfoTSC("SN02", Command.SET_SN_TSC, 3);
+                Assert.False(printer.IsPortOpen);
+                printer.OpenPort();
+                printer.SetDeviceAnyInfo("ID01", Command.SET_ID);
+                printer.SetDeviceAnyInfoTSC("SN02", Command.SET_SN_TSC, 3);
+                Assert.True(printer.IsPortOpen);
+                printer.ClosePort();
+                Assert.Equal(4 * 35, fake.Peer.WaitFor(4 * 35).Length);
             }
         }
 
@@ -228,6 +250,37 @@ namespace Tests
                     Assert.False(printer.DownloadFonts(file));
                     Assert.Equal(-96, sends);
                     Assert.Contains(DownloadNoticeEventType.Error, events);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void LabelAndUserFontDownloadsFailWhenAMiddleFrameIsNeverAccepted()
+        {
+            string file = TempFile(Enumerable.Range(0, 5000).Select(i => (byte)i).ToArray());
+            var fake = new FakePrinter()
+                .On(Ascii("ZZZFONTDL "), Ok)
+                .On(Ascii("\u001B\u001C& V1 do \"userfont_download\" \"F1\"\r\n"), Ok)
+                .On(new byte[] { 0xDD, 0xCC, 0xBB, 0xAA }, b => 2060, frame =>
+                {
+                    byte[] ack = FrameAck(frame);
+                    if (frame[4] == 1)
+                        ack[10]++;
+                    return ack;
+                });
+            try
+            {
+                using (fake)
+                {
+                    Assert.False(fake.Printer("TP805").DownloadFontsTSC(file, "Font"));
+                    Assert.False(fake.Printer("TP805").DownloadUserFont(file, "F1"));
+                    // Each download tried the second of its three frames 4 times and stopped there.
+                    Assert.Equal(8, fake.Requests.Count(r => r[0] == 0xDD && r[4] == 1));
+                    Assert.DoesNotContain(fake.Requests, r => r[0] == 0xDD && r[4] == 2);
                 }
             }
             finally

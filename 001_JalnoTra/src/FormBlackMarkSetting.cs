@@ -181,8 +181,10 @@ namespace JalnoTra
                         temCom = printer.UnionArray(temCom2, temCom);
                     }
                     //打印起点
+                    // The magnitude is compared in whole millimetres, as Read rounded it for the box,
+                    // so an offset left as read is not sent again.
                     if ((bArrRead[4] != (int.Parse(txtPrintStartPosition.Text) < 0 ? 1 : 0)) ||
-                        (((bArrRead[5] + bArrRead[6] * 256) != Math.Abs(int.Parse(txtPrintStartPosition.Text) / iDpi))))
+                        ((Math.Round((bArrRead[5] + bArrRead[6] * 256) * iDpi) != Math.Abs(int.Parse(txtPrintStartPosition.Text)))))
                     {
                         int value = int.Parse(txtPrintStartPosition.Text);
                         temCom2 = new byte[] { 0x1d, 0x28, 0x46, 0x04, 0x00, 0x01, 0x00, 0x00, 0x00 };
@@ -198,7 +200,7 @@ namespace JalnoTra
                     }
                     //切刀起点
                     if ((bArrRead[7] != (int.Parse(txtCutterStartPosition.Text) < 0 ? 1 : 0)) || 
-                        (((bArrRead[8] + bArrRead[9] * 256) != Math.Abs(int.Parse(txtCutterStartPosition.Text) / iDpi))))
+                        ((Math.Round((bArrRead[8] + bArrRead[9] * 256) * iDpi) != Math.Abs(int.Parse(txtCutterStartPosition.Text)))))
                     {
                         int value = int.Parse(txtCutterStartPosition.Text);
                         temCom2 = new byte[] { 0x1d, 0x28, 0x46, 0x04, 0x00, 0x02, 0x00, 0x00, 0x00 };
@@ -333,10 +335,10 @@ namespace JalnoTra
             txtMarkLength.Visible = isPPD3;
             label1.Visible = isPPD3;
             lblMarkLength.Visible = isPPD3;
-            // PPD3 models cannot change the sensor position or auto-cut. Calling this after
-            // SetControlsEnabled overrides the enabled state it just set.
-            gpbSensorPosition.Enabled = !isPPD3;
-            chkAutoCutPaper.Enabled = !isPPD3;
+            // PPD3 models cannot change the sensor position or auto-cut; on other models the
+            // enabled state that SetControlsEnabled just set stays.
+            gpbSensorPosition.Enabled &= !isPPD3;
+            chkAutoCutPaper.Enabled &= !isPPD3;
             // The LeftB sensor option is shown only when the firmware check returns 1 and the
             // model is in the new-setting list.
             rdoLeftB.Visible = (printer.CheckVersionESC(140) == 1 && GlobalConst.NewBlackMarkSetting.Contains(PrinterName));

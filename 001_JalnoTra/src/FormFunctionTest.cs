@@ -303,7 +303,7 @@ namespace JalnoTra
 								// in the mode it started in.
 								if (GlobalConst.StarProtocol.Contains(strPrinterName) && WhichProtocol == 2)
 								{
-									if (printer.IsPortOpen)
+									if (!printer.IsPortOpen)
 									{
 										printer.OpenPort();
 									}
@@ -324,7 +324,7 @@ namespace JalnoTra
 								// dialog.
 								if (GlobalConst.StarProtocol.Contains(strPrinterName) && WhichProtocol == 2)
 								{
-									if (printer.IsPortOpen)
+									if (!printer.IsPortOpen)
 									{
 										printer.OpenPort();
 									}
@@ -343,7 +343,7 @@ namespace JalnoTra
 								// This uses the same before/after pairing as the EII branch above.
 								if (GlobalConst.StarProtocol.Contains(strPrinterName) && WhichProtocol == 2)
 								{
-									if (printer.IsPortOpen)
+									if (!printer.IsPortOpen)
 									{
 										printer.OpenPort();
 									}
@@ -362,7 +362,7 @@ namespace JalnoTra
 								formSetting_SM_L.ShowDialog();
 								if (GlobalConst.StarProtocol.Contains(strPrinterName) && WhichProtocol == 2)
 								{
-									if (printer.IsPortOpen)
+									if (!printer.IsPortOpen)
 									{
 										printer.OpenPort();
 									}
@@ -704,7 +704,7 @@ namespace JalnoTra
 									int iWhichProtocol = printer.iWhichProtocol;
 									if (GlobalConst.StarProtocol.Contains(strPrinterName) && printer.iWhichProtocol == 0)
 									{
-										if (printer.IsPortOpen)
+										if (!printer.IsPortOpen)
 										{
 											printer.OpenPort();
 										}
@@ -728,7 +728,7 @@ namespace JalnoTra
 									// one, because the mode was changed above.
 									if (GlobalConst.StarProtocol.Contains(strPrinterName) && iWhichProtocol == 0)
 									{
-										if (printer.IsPortOpen)
+										if (!printer.IsPortOpen)
 										{
 											printer.OpenPort();
 										}
@@ -817,7 +817,7 @@ namespace JalnoTra
 										int iWhichProtocol2 = printer.iWhichProtocol;
 										if (GlobalConst.StarProtocol.Contains(strPrinterName))
 										{
-											if (printer.IsPortOpen)
+											if (!printer.IsPortOpen)
 											{
 												printer.OpenPort();
 											}
@@ -835,7 +835,7 @@ namespace JalnoTra
 										formDownloadFonts4.ShowDialog();
 										if (iWhichProtocol2 == 2)
 										{
-											if (printer.IsPortOpen)
+											if (!printer.IsPortOpen)
 											{
 												printer.OpenPort();
 											}
@@ -994,11 +994,11 @@ namespace JalnoTra
 		private void DataReceivedAction(byte[] data)
 		{
 			byte[] array = new byte[16];
-			int num = currentPort.ReadData(array, 0, 16);
-			// When the event carries no bytes, the chunk is built from the first read's count.
+			int num = 0;
+			// Only when the event carries no bytes is the port read, and the chunk is built from that read's count.
 			if (data == null || data.Length == 0)
 			{
-				currentPort.ReadData(array, 0, 16);
+				num = currentPort.ReadData(array, 0, 16);
 				data = new byte[num];
 				for (int i = 0; i < num; i++)
 				{
@@ -1517,10 +1517,17 @@ namespace JalnoTra
 					// For this series, a failure above still starts the external update tool.
 					ShellExecute(IntPtr.Zero, new StringBuilder("Open"), new StringBuilder("Dfu Update Tool"), new StringBuilder(""), new StringBuilder(Environment.CurrentDirectory + "\\FWUpdate\\"), 1);
 				}
+				else
+				{
+					MessageBox.Show(ex.Message);
+				}
 			}
 			finally
 			{
-				printer.ClosePort();
+				if (printer != null)
+				{
+					printer.ClosePort();
+				}
 			}
 		}
 
@@ -1564,6 +1571,7 @@ namespace JalnoTra
 					text = Path.GetDirectoryName(text) + "\\";
 					ShellExecute(IntPtr.Zero, new StringBuilder("Open"), new StringBuilder("DALNERIXServer"), new StringBuilder(""), new StringBuilder(text), 0);
 				}
+				registryKey.Close();
 			}
 		}
 

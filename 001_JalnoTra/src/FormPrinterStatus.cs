@@ -132,7 +132,7 @@ namespace JalnoTra
         ///<param name="e">无用</param>
         private void btnFreshPrinterStatus_Click(object sender, EventArgs e)
         {
-            // Every failure in the protocol queries is swallowed here. A failed read leaves the
+            // A failure in the protocol queries is shown as a message. A failed read leaves the
             // text box showing whatever was appended before it.
             try
             {
@@ -183,25 +183,27 @@ namespace JalnoTra
                         PrinterTSCStatus();
                     }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
             finally
             {
-                // The port is closed after every refresh, even when SetPrinter had opened it. The
-                // next refresh reopens it.
-                if (printer != null && printer.IsPortOpen)
+                // A port this form opened is closed after every refresh, and the next refresh
+                // reopens it. A port the caller had open stays open.
+                if (printer != null && thisOpened && printer.IsPortOpen)
                     printer.ClosePort();
             }
         }
 
         /// <summary>
-        /// This closes the port even if the caller opened it, and it will throw if SetPrinter was
+        /// This closes the port only if this form opened it, and it will throw if SetPrinter was
         /// never called.
         /// </summary>
         private void btnClose_Click(object sender, EventArgs e)
         {
-            printer.ClosePort();
+            if (thisOpened)
+                printer.ClosePort();
             this.Close();
         }
 
@@ -270,10 +272,9 @@ namespace JalnoTra
         }
         private BRITETO.Printer.BasePrinter printer;
         /// <summary>
-        /// Static, so the ownership flag is shared by every instance of this form, not kept per
-        /// window.
+        /// Whether this window opened the port; kept per window.
         /// </summary>
-        private static bool thisOpened = false;
+        private bool thisOpened = false;
 
         private void selectPrinterStatusInfo()
         {

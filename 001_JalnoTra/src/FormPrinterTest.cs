@@ -785,8 +785,8 @@ namespace JalnoTra
 								// Gives the printer 10 ms to reply before reading.
 								System.Threading.Thread.Sleep(10);
 								byte[] data = new byte[10];
-								// If no reply arrives or byte 6 is zero, command stays null here,
-								// and the shared write below throws into the common handler.
+								// If no reply arrives or byte 6 is zero, command stays null and the
+								// test ends with the no-reply message.
 								int revNum = printer.ReadData(ref data);
 								if (revNum > 0)
 								{
@@ -800,6 +800,11 @@ namespace JalnoTra
 										}
 										command = new byte[] { 27, 30, 123, 125, 04 };
 									}
+								}
+								if (command == null)
+								{
+									MessageBox.Show(MyResources.ReciveDataError);
+									return;
 								}
 								break;
 							default:

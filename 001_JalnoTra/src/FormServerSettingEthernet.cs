@@ -51,8 +51,8 @@ namespace JalnoTra
             this.txtSIP3.Text = temp[1].ToString();
             this.txtSIP4.Text = temp[0].ToString();
 
-            // Port is read high byte first, e.g. 0x23, 0x28 gives 35 * 256 + 40 = 9000.
-            this.txtSIPPort.Text = (temp[4] * 256 + temp[5]).ToString();
+            // Port is read low byte first, as it is written, e.g. 0x28, 0x23 gives 40 + 35 * 256 = 9000.
+            this.txtSIPPort.Text = (temp[4] + temp[5] * 256).ToString();
         }
 
 		private void CheckImportNumber(object sender, System.Windows.Forms.KeyPressEventArgs e)

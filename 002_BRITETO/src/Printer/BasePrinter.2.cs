@@ -804,9 +804,12 @@ namespace BRITETO.Printer
                                 }
                             } while (retryCount++ < 3 && !CancelCommunication);
 
-                            // A packet that never validates, and never threw, raises no progress
-                            // event, and the loop moves on to the next packet. The final result
-                            // comes from the last packet only.
+                            // As in DownloadFonts, a packet that fails all 4 tries without throwing
+                            // aborts the whole download.
+                            if (!downloadResult)
+                            {
+                                throw new ExceptionData(ResourceMine.DownloadFontConnectError, ExceptionAction.All);
+                            }
                             if (downloadResult)
                             {
                                 curDownLoadSize += curSendCount;
@@ -1175,8 +1178,12 @@ namespace BRITETO.Printer
                                 }
                             } while (retryCount++ < 3 && !CancelCommunication);
 
-                            // As in DownloadFontsTSC, a packet that fails all retries is skipped
-                            // without an event. Success depends on the last packet's reply.
+                            // As in DownloadFontsTSC, a packet that fails all retries aborts the
+                            // whole download.
+                            if (!downloadResult)
+                            {
+                                throw new ExceptionData(ResourceMine.DownloadFontConnectError, ExceptionAction.All);
+                            }
                             if (downloadResult)
                             {
                                 curDownLoadSize += curSendCount;

@@ -221,6 +221,7 @@ namespace BRITETO.Printer
             catch (Exception except)
             {
                 System.Windows.Forms.MessageBox.Show(except.Message);
+                if (!bOwnerOpenPort) currentPort.ClosePort();
                 return false;
             }
             using (FileStream file = new FileStream(fileName, FileMode.Open, FileAccess.Read))
@@ -436,8 +437,8 @@ namespace BRITETO.Printer
             }
             finally
             {
-                // The port is closed here even if the caller opened it.
-                if (currentPort != null)
+                // The port is closed only if this method opened it.
+                if (currentPort != null && !bOwnerOpenPort)
                 {
                     currentPort.ClosePort();
                     noticeEventArgs.EventType = DownloadNoticeEventType.ClosePort;
@@ -498,6 +499,7 @@ namespace BRITETO.Printer
             catch (Exception except)
             {
                 System.Windows.Forms.MessageBox.Show(except.Message);
+                if (!bOwnerOpenPort) currentPort.ClosePort();
                 return false;
             }
             using (FileStream file = new FileStream(fileName, FileMode.Open, FileAccess.Read))
@@ -714,7 +716,7 @@ namespace BRITETO.Printer
             }
             finally
             {
-                if (currentPort != null)
+                if (currentPort != null && !bOwnerOpenPort)
                 {
                     currentPort.ClosePort();
                     noticeEventArgs.EventType = DownloadNoticeEventType.ClosePort;
@@ -872,7 +874,7 @@ namespace BRITETO.Printer
                         try
                         {
                             // The bitmap from the previous loop pass is released before loading
-                            // the next. A failed dispose is ignored.
+                            // the next, and the last one at the end. A failed dispose is ignored.
                             if (bmp != null) bmp.Dispose();
                         }
                         catch
@@ -1044,11 +1046,11 @@ namespace BRITETO.Printer
                             {
                                 pos = ((pos / _stride) + 1) * _stride;
                             }
-                            // Each pixel's three bytes are read in memory order and weighted into
-                            // one grey level from 0 to 255. pos is advanced twice inside the
-                            // expression and once more on the next line, so each loop step uses
-                            // exactly three bytes.
-                            iDithering[i] = (Byte)(0xFF & (Byte)(iDataPerLine[pos] * 0.29891 + iDataPerLine[++pos] * 0.58661 + iDataPerLine[++pos] * 0.11448));
+                            // Each pixel's three bytes are read in memory order (blue, green, red)
+                            // and weighted into one grey level from 0 to 255. pos is advanced twice
+                            // inside the expression and once more on the next line, so each loop
+                            // step uses exactly three bytes.
+                            iDithering[i] = (Byte)(0xFF & (Byte)(iDataPerLine[pos] * 0.11448 + iDataPerLine[++pos] * 0.58661 + iDataPerLine[++pos] * 0.29891));
                             ++pos;
                         }
                         int h = 0, w = 0;
@@ -1069,9 +1071,8 @@ namespace BRITETO.Printer
                                     }
                                     if (hei < (_height - 1))
                                     {
-                                        // The lower-left neighbour only receives error when wid >
-                                        // 1, so column 1 passes none down-left.
-                                        if (wid > 1)
+                                        // The lower-left neighbour only exists when wid > 0.
+                                        if (wid > 0)
                                         {
                                             iDithering[h + _width - 1] += (int)(change * 0.1875f);
                                         }
@@ -1093,7 +1094,7 @@ namespace BRITETO.Printer
                                     }
                                     if (hei < (_height - 1))
                                     {
-                                        if (wid > 1)
+                                        if (wid > 0)
                                         {
                                             iDithering[h + _width - 1] += (int)(change * 0.1875f);
                                         }
@@ -1173,6 +1174,7 @@ namespace BRITETO.Printer
                         //下载
                         this.currentPort.WriteData(image, iBuffOffset, packageOffset);
                         iBuffOffset += packageOffset;
+                        lDownloadSize += packageOffset;
 
                         Thread.Sleep(100);
                         noticeEventArgs.EventType = DownloadNoticeEventType.CompleteOnePacket;
@@ -1229,12 +1231,13 @@ namespace BRITETO.Printer
                     FireDownloadEvent(noticeEventArgs);
                     currentPort.ClosePort();
                 }
+                // The last bitmap loaded is released, so its file is no longer locked.
+                if (bmp != null) bmp.Dispose();
             }
             if (!this.CancelCommunication)
             {
                 noticeEventArgs.EventType = (bAllCompleted ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.DownloadCompleteFailed);
-                // The final event reports lDownloadSize, which this method never increases, while
-                // per-packet totals are kept in TotalDownloadedSize.
+                // The final event reports lDownloadSize, the bytes of every packet sent.
                 noticeEventArgs.TotalDownloadedSize = lDownloadSize;
                 FireDownloadEvent(noticeEventArgs);
                 return bAllCompleted;

@@ -259,7 +259,7 @@ namespace BRITETO.Printer
                             // These weights sum to about 1 for a weighted grey level. The
                             // post-increments step the index through the blue, green and red bytes
                             // of one pixel. The byte cast keeps the result in 0..255.
-                            colorBit[j] = (byte)(((byte)(retVal[iColorBitIndex] * 0.29891 + retVal[iColorBitIndex++] * 0.58661 + retVal[iColorBitIndex++] * 0.11448)) & 0xFF);
+                            colorBit[j] = (byte)(((byte)(retVal[iColorBitIndex++] * 0.11448 + retVal[iColorBitIndex++] * 0.58661 + retVal[iColorBitIndex] * 0.29891)) & 0xFF);
 
                             iColorBitIndex++;
                         }
@@ -291,9 +291,9 @@ namespace BRITETO.Printer
                                     colorBit[k + 1] += (int)(0.4375 * err);
                                 if (y < bmHeight - 1)
                                 {
-                                    // The down-left share is skipped for both x = 0 and x = 1. At
-                                    // x = 0 it would also land on the previous row's last pixel.
-                                    if (x > 1)
+                                    // The down-left share is skipped at x = 0, where there is no
+                                    // down-left neighbour.
+                                    if (x > 0)
                                         colorBit[k + bmWidth - 1] += (int)(0.1875 * err);
                                     colorBit[k + bmWidth] += (int)(0.3125 * err);
                                     if (x < bmWidth - 1)
@@ -381,6 +381,7 @@ namespace BRITETO.Printer
                     e.EventType = DownloadNoticeEventType.CompleteOnePacket;
                     e.CurrentFilePackageNo = ImageItem;
                     e.CurrentDownloadSize += currentDataSize;
+                    totalDownloadedSize += currentDataSize;
                     e.TotalDownloadedSize += currentDataSize;
                     e.TotalDownloadedPackageCount += 1;
                     FireDownloadEvent(e);
@@ -423,12 +424,14 @@ namespace BRITETO.Printer
                     FireDownloadEvent(e);
                     this.currentPort.ClosePort();
                 }
+                // The last picture loaded is released, so its file is no longer locked.
+                if (bit != null)
+                    bit.Dispose();
             }
             if (!this.CancelCommunication)
             {
                 e.EventType = (success) ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.Error;
-                // totalDownloadedSize is never added to in this method, so the final event always
-                // reports 0 here.
+                // totalDownloadedSize holds the bytes of every packet sent.
                 e.TotalDownloadedSize = totalDownloadedSize;
                 FireDownloadEvent(e);
                 return success;
@@ -903,6 +906,8 @@ namespace BRITETO.Printer
 					this.currentPort.WriteData(command, 0, 259);	 //Write order				
                     //設置響應數據處理
                     byte[] reResult = new byte[1]; 
+                    // Each write counts only its own reply.
+                    noWrite = 0;
                     // This polls for a one-byte reply up to six times. reWriteTime is not reset,
                     // so later resends get no extra reads.
                     do 
@@ -980,8 +985,8 @@ namespace BRITETO.Printer
 			}
 			finally
 			{
-				// This closes the port whenever it is open, even if the caller had opened it.
-				if (this.currentPort.IsOpen)
+				// The port is closed only if this method opened it.
+				if (! isOpenned)
 					this.currentPort.ClosePort();
 			}			
 		}
@@ -1022,9 +1027,8 @@ namespace BRITETO.Printer
 			}
 			finally
 			{
-				// The port is closed only when it was already open on entry, so a port this method
-				// opened stays open.
-				if (isOpenned)
+				// The port is closed only if this method opened it.
+				if (! isOpenned)
 					this.currentPort.ClosePort();
 			}			
 		}
@@ -1064,7 +1068,7 @@ namespace BRITETO.Printer
             }
             finally
             {
-                if (isOpenned)
+                if (!isOpenned)
                     this.currentPort.ClosePort();
             }
         }
@@ -1090,7 +1094,7 @@ namespace BRITETO.Printer
 			}
 			finally
 			{
-				if (this.currentPort.IsOpen)
+				if (! isOpenned)
 					this.currentPort.ClosePort();			
 			}
 		}
@@ -1121,7 +1125,7 @@ namespace BRITETO.Printer
 			}
 			finally
 			{
-				if (this.currentPort.IsOpen)
+				if (! isOpenned)
 					this.currentPort.ClosePort();			
 			}
 		}

@@ -304,9 +304,9 @@ namespace BRITETO.Printer
                         System.Threading.Thread.Sleep(100);
                         if (currentPort.ReadData(Returndata, 0, 1) > 0)
                         {
-                            // The byte the printer returns is stored as the protocol number as it
-                            // stands. It is not checked against the known protocol values.
-                            iWhichProtocol = Returndata[0];
+                            // The byte the printer returns is the protocol number. A byte outside
+                            // the known values (ESC, TSC, star) counts as ESC.
+                            iWhichProtocol = Returndata[0] <= STAR_PROTOCOL ? Returndata[0] : ESC_PROTOCOL;
                         }
                         else
                         {
@@ -383,7 +383,7 @@ namespace BRITETO.Printer
         /// <returns></returns>
         public int IsStarProtocol()
         {
-            // This method leaves the port open, unlike IsESCProtocol.
+            // Like IsESCProtocol, this method closes the port after the probe.
             OpenPort(true);
             if (currentPort.IsOpen)
             {
@@ -393,9 +393,16 @@ namespace BRITETO.Printer
                 readData[3] = 0x11;
                 //判断是RP80/RP70还是TSP和LP某些指令
                 byte[] data2 = new byte[] { 0x1B, 0x1B, 0x81 };// 判断是RP80D指令是否正确发送
-                currentPort.WriteData(data2, 0, data2.Length);
-                System.Threading.Thread.Sleep(100);
-                currentPort.ReadData(readData, 0, 4);
+                try
+                {
+                    currentPort.WriteData(data2, 0, data2.Length);
+                    System.Threading.Thread.Sleep(100);
+                    currentPort.ReadData(readData, 0, 4);
+                }
+                finally
+                {
+                    currentPort.ClosePort();
+                }
                 //如果返回值为0x11则表示机器不支持次命令. 同时表示了机器不支持 STAR协议,而是TSP协议
                 if (0x11 == readData[3])
                 {
@@ -1001,9 +1008,9 @@ namespace BRITETO.Printer
             switch (cmd)
             {
                 case PrintCommand.DOWNLOAD_IMG_CMD:                    
-                    // The length check and wlength have no effect. The method writes two bytes at
-                    // index 0 whatever offset is, and always returns 0.
+                    // The two bytes go at offset, and their count is returned.
                     if (maxLength <= 0) maxLength = 2;                    
+                    wlength = 2;
                     break;              
             }
 
@@ -1011,8 +1018,8 @@ namespace BRITETO.Printer
             switch (cmd)
             {
                 case PrintCommand.DOWNLOAD_IMG_CMD:
-                    cmdBuffer[0] = (byte)0x12;
-                    cmdBuffer[1] = (byte)0x46;
+                    cmdBuffer[offset] = (byte)0x12;
+                    cmdBuffer[offset + 1] = (byte)0x46;
 
                     break;
             }
@@ -1264,9 +1271,10 @@ namespace BRITETO.Printer
                                     buffer[offset++] = _tmp_readdata_buf[x];
                                 }
                                 // The count is checked after the byte is already copied, so up to
-                                // maxSize+1 bytes can be written past offset.
+                                // maxSize+1 bytes can be written past offset; reading then ends.
                                 if (readNum > maxSize)
                                 {
+                                    endFlag = true;
                                     break;
                                 }
                             }
@@ -1358,8 +1366,7 @@ namespace BRITETO.Printer
         /// <param name="SN">sn码</param>
         public bool IDSNDownload(string ID, string SN)
         {
-            // A port this method opens stays open. The return value is always true, even after a
-            // write error.
+            // A port this method opens is closed again. A write error gives false.
             bool flag = currentPort.IsOpen;
             if (!flag)
             { currentPort.OpenPort(); }
@@ -1374,6 +1381,11 @@ namespace BRITETO.Printer
             catch (Exception ex)
             {
                 MessageBox.Show(PrinterConfigure.ResourceMine.ReadIDError  + ex.Message);
+                return false;
+            }
+            finally
+            {
+                if (!flag) currentPort.ClosePort();
             }
             return true;
         }

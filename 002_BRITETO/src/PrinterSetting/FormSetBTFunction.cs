@@ -234,26 +234,41 @@ namespace BRITETO.PrinterSetting
                 // empty mask.
                 if (GlobalConst.IsbtnSetBTFunctionUseGDS.Contains("," + printer.ModelName + ","))
                 {
-                    string strMask = pg.GetVal(PrinterGDS.PARA_bt_svcmask);
-                    txtMask.Text = strMask.ToUpper();
-                    strMask = pg.GetVal(PrinterGDS.PARA_bt_multiconn);
-                    // Any value other than exactly "enable" shows as off.
-                    if (strMask == "enable")
+                    // As in Do, the port is opened for the reads and closed again if it was opened
+                    // here, and a failure is shown as a message.
+                    bool ispclose = printer.IsPortOpen;
+                    try
                     {
-                        rdbLFD.Checked = true;
+                        if (!ispclose) printer.OpenPort();
+                        string strMask = pg.GetVal(PrinterGDS.PARA_bt_svcmask);
+                        txtMask.Text = strMask.ToUpper();
+                        strMask = pg.GetVal(PrinterGDS.PARA_bt_multiconn);
+                        // Any value other than exactly "enable" shows as off.
+                        if (strMask == "enable")
+                        {
+                            rdbLFD.Checked = true;
+                        }
+                        else
+                        {
+                            rdbLFE.Checked = true;
+                        }
+                        strMask = pg.GetVal(PrinterGDS.PARA_bt_randomaddr);
+                        if (strMask == "enable")
+                        {
+                            radioButton2.Checked = true;
+                        }
+                        else
+                        {
+                            radioButton1.Checked = true;
+                        }
                     }
-                    else
+                    catch (Exception ex)
                     {
-                        rdbLFE.Checked = true;
+                        MessageBox.Show(ex.Message);
                     }
-                    strMask = pg.GetVal(PrinterGDS.PARA_bt_randomaddr);
-                    if (strMask == "enable")
+                    finally
                     {
-                        radioButton2.Checked = true;
-                    }
-                    else
-                    {
-                        radioButton1.Checked = true;
+                        if (!ispclose && printer.IsPortOpen) printer.ClosePort();
                     }
                 }
             }
