@@ -810,18 +810,16 @@ namespace BRITETO.Printer
                             {
                                 throw new ExceptionData(ResourceMine.DownloadFontConnectError, ExceptionAction.All);
                             }
-                            if (downloadResult)
-                            {
-                                curDownLoadSize += curSendCount;
-                                totalDownloadedSize += curSendCount;
 
-                                e.EventType = DownloadNoticeEventType.CompleteOnePacket;
-                                e.CurrentFilePackageNo = i;
-                                e.CurrentDownloadSize = curDownLoadSize;
-                                e.TotalDownloadedSize = totalDownloadedSize;
-                                e.TotalDownloadedPackageCount = e.TotalDownloadedPackageCount + 1;
-                                this.FireDownloadEvent(e); //完成一个数据包下载
-                            }//if
+                            curDownLoadSize += curSendCount;
+                            totalDownloadedSize += curSendCount;
+
+                            e.EventType = DownloadNoticeEventType.CompleteOnePacket;
+                            e.CurrentFilePackageNo = i;
+                            e.CurrentDownloadSize = curDownLoadSize;
+                            e.TotalDownloadedSize = totalDownloadedSize;
+                            e.TotalDownloadedPackageCount = e.TotalDownloadedPackageCount + 1;
+                            this.FireDownloadEvent(e); //完成一个数据包下载
 
                         }//end for
 
@@ -1184,18 +1182,16 @@ namespace BRITETO.Printer
                             {
                                 throw new ExceptionData(ResourceMine.DownloadFontConnectError, ExceptionAction.All);
                             }
-                            if (downloadResult)
-                            {
-                                curDownLoadSize += curSendCount;
-                                totalDownloadedSize += curSendCount;
 
-                                e.EventType = DownloadNoticeEventType.CompleteOnePacket;
-                                e.CurrentFilePackageNo = i;
-                                e.CurrentDownloadSize = curDownLoadSize;
-                                e.TotalDownloadedSize = totalDownloadedSize;
-                                e.TotalDownloadedPackageCount = e.TotalDownloadedPackageCount + 1;
-                                this.FireDownloadEvent(e); //完成一个数据包下载
-                            }
+                            curDownLoadSize += curSendCount;
+                            totalDownloadedSize += curSendCount;
+
+                            e.EventType = DownloadNoticeEventType.CompleteOnePacket;
+                            e.CurrentFilePackageNo = i;
+                            e.CurrentDownloadSize = curDownLoadSize;
+                            e.TotalDownloadedSize = totalDownloadedSize;
+                            e.TotalDownloadedPackageCount = e.TotalDownloadedPackageCount + 1;
+                            this.FireDownloadEvent(e); //完成一个数据包下载
 
                         }//end for
 
