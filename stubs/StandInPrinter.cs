@@ -29,8 +29,8 @@ namespace StandInPrinter
         private static readonly byte[] OtaHeader = Encoding.ASCII.GetBytes("\u001B\u001C& V1 do \"ota\"\r\n");
         private static readonly byte[] FontHeader = Encoding.ASCII.GetBytes("\u001B\u001C& V1 do \"font_download\"\r\n");
 
-        // Mirrors the reply checks of BasePrinter.3.cs q2p9z2a7 lines 257, 388-397 and q2p9zFont
-        // lines 531, 668-674: 8 reply bytes, bytes 0-2 are 1B 1C 26 and byte 7 is 0.
+        // Mirrors the reply checks of BasePrinter.ImageListAndPacketDownload.cs q2p9z2a7 lines 257,
+        // 388-397 and q2p9zFont lines 531, 668-674: 8 reply bytes, bytes 0-2 are 1B 1C 26 and byte 7 is 0.
         private static readonly byte[] TextFrameReply = { 0x1B, 0x1C, 0x26, 0, 0, 0, 0, 0 };
 
         private static readonly List<KeyValuePair<byte[], byte[]>> Rules = new List<KeyValuePair<byte[], byte[]>>();
@@ -105,8 +105,8 @@ namespace StandInPrinter
             }
         }
 
-        // Frame of BasePrinter.2.cs DownloadFonts (lines 159-168, 238-302), DownloadFontsTSC (lines 613-619,
-        // 681-721) and DownloadUserFont (lines 985-991, 1051-1089): DD CC BB AA, packet number (4 bytes),
+        // Frame of BasePrinter.FontDownload.cs DownloadFonts (lines 159-168, 238-302), DownloadFontsTSC
+        // (lines 613-619, 681-721) and DownloadUserFont (lines 985-991, 1051-1089): DD CC BB AA, packet number (4 bytes),
         // payload length (2 bytes), a payload area of the model's full packet size (unused bytes 0xFF),
         // then a 16-bit sum of all bytes before it (0xFF 0xFF for GlobalConst.PT561_Serial models).
         // The frame is always sent at full size, so its length field does not give its size: the size is
@@ -126,7 +126,7 @@ namespace StandInPrinter
             return quiet ? 0 : -1;
         }
 
-        // Mirrors the reply checks of BasePrinter.2.cs DownloadFonts lines 365-398, DownloadFontsTSC
+        // Mirrors the reply checks of BasePrinter.FontDownload.cs DownloadFonts lines 365-398, DownloadFontsTSC
         // lines 769-793 and DownloadUserFont lines 1140-1164: reply bytes 0-7 equal frame bytes 0-7,
         // bytes 8-9 are 0, bytes 10-11 the 16-bit sum of reply bytes 0-9, low byte first.
         private static byte[] DdReply(List<byte> frame)
@@ -139,8 +139,8 @@ namespace StandInPrinter
             return reply;
         }
 
-        // Frames of BasePrinter.3.cs q2p9z2a7 (lines 294-322: ESC FS "& V1 do "ota"\r\n", 17 bytes) and
-        // q2p9zFont (lines 575-611: ESC FS "& V1 do "font_download"\r\n", 27 bytes): the text, then file
+        // Frames of BasePrinter.ImageListAndPacketDownload.cs q2p9z2a7 (lines 294-322: ESC FS
+        // "& V1 do "ota"\r\n", 17 bytes) and q2p9zFont (lines 575-611: ESC FS "& V1 do "font_download"\r\n", 27 bytes): the text, then file
         // offset, payload length and CRC32 (4 bytes each, little-endian), then the payload; answered with
         // TextFrameReply. The second text alone is also DownloadFontsTSC's start command (rules.txt): if
         // the client goes quiet before the length field has arrived, the bytes go to the rules instead.

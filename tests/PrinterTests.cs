@@ -18,7 +18,7 @@ namespace Tests
 
         private static byte[] Concat(params byte[][] parts) => parts.SelectMany(p => p).ToArray();
 
-        /// <summary>The font frame acknowledgement BasePrinter.2.cs checks: bytes 0-7, 00 00, their sum.</summary>
+        /// <summary>The font frame acknowledgement BasePrinter.FontDownload.cs checks: bytes 0-7, 00 00, their sum.</summary>
         private static byte[] FrameAck(byte[] frame)
         {
             byte[] ack = new byte[12];
