@@ -67,7 +67,7 @@ namespace Tests
                 Tuple.Create("HT300", typeof(FormSetting_HT)),
                 Tuple.Create("HLP106B", typeof(FormSetting_106B_Seagull)),
                 Tuple.Create("PPTII-A", typeof(FormDIPSettingPPTII_A)),
-                Tuple.Create("TP805", typeof(Form1)),
+                Tuple.Create("TP805", typeof(FormSetting_TP80)),
             };
             foreach (var c in cases)
                 using (var fake = Fake())

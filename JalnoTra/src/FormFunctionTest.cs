@@ -617,7 +617,7 @@ namespace JalnoTra
 							}
 							else if (GlobalConst.TP80_ParameterSetting.Contains(strPrinterName))
 							{
-								Form1 form = new Form1(printer);
+								FormSetting_TP80 form = new FormSetting_TP80(printer);
 								form.ShowDialog();
 							}
 							else if (GlobalConst.HS_B_ParameterSetting.Contains(strPrinterName))

@@ -126,8 +126,8 @@ namespace JalnoTra
 				}
 				else if (sender == this.button5)
 				{
-					Form10 form10 = new Form10(this.printer);
-					form10.ShowDialog();
+					FormPrintLabelTest formPrintLabelTest = new FormPrintLabelTest(this.printer);
+					formPrintLabelTest.ShowDialog();
 				}
 				else if (sender != this.btnCodePageTest)
 				{

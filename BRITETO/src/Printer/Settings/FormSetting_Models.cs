@@ -131,9 +131,9 @@ namespace BRITETO.Printer.Settings
         }
     }
 
-    public class Form1 : FormSetting_Seagull
+    public class FormSetting_TP80 : FormSetting_Seagull
     {
-        public Form1(BasePrinter printer)
+        public FormSetting_TP80(BasePrinter printer)
         {
             SetPrinter(printer);
         }

@@ -9,11 +9,11 @@ namespace CALNOTIX
     /// Test form of the models in GlobalConst.bi7cgju2: prints the typed text as a label in the
     /// printer's protocol.
     /// </summary>
-    public partial class Form10 : Form
+    public partial class FormPrintLabelTest : Form
     {
         private BasePrinter printer;
 
-        public Form10(BasePrinter print)
+        public FormPrintLabelTest(BasePrinter print)
         {
             InitializeComponent();
             printer = print;

@@ -1,6 +1,6 @@
 namespace CALNOTIX
 {
-    partial class Form10
+    partial class FormPrintLabelTest
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -17,7 +17,7 @@ namespace CALNOTIX
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form10));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormPrintLabelTest));
             this.lblText = new System.Windows.Forms.Label();
             this.txtText = new System.Windows.Forms.TextBox();
             this.btnPrint = new System.Windows.Forms.Button();
@@ -48,7 +48,7 @@ namespace CALNOTIX
             this.btnClose.UseVisualStyleBackColor = true;
             this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
             // 
-            // Form10
+            // FormPrintLabelTest
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -59,7 +59,7 @@ namespace CALNOTIX
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "Form10";
+            this.Name = "FormPrintLabelTest";
             this.ShowIcon = false;
             this.ResumeLayout(false);
             this.PerformLayout();
