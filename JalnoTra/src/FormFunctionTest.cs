@@ -35,8 +35,7 @@ namespace JalnoTra
 		public static extern int ShellExecute(IntPtr hwnd, StringBuilder lpszOp, StringBuilder lpszFile, StringBuilder lpszParams, StringBuilder lpszDir, int FsShowCmd);
 
 		/// <summary>
-		/// Protocol codes kept in WhichProtocol and printer.iWhichProtocol. The code below compares
-		/// against the literals 0, 1 and 2 rather than these names, so the values must not change.
+		/// Protocol codes kept in WhichProtocol and printer.iWhichProtocol.
 		/// </summary>
 		private const int ESC_PROTOCOL = 0;
 
@@ -271,7 +270,7 @@ namespace JalnoTra
 								FormSetting_106B_Seagull formSetting_106B_Seagull = new FormSetting_106B_Seagull();
 								// These forms get the fixed value 1 instead of the queried
 								// protocol.
-								formSetting_106B_Seagull.WhichProtocol = 1;
+								formSetting_106B_Seagull.WhichProtocol = TSC_PROTOCOL;
 								formSetting_106B_Seagull.IsFactory = isFactory;
 								formSetting_106B_Seagull.SetPrinter(printer);
 								formSetting_106B_Seagull.ShowDialog();
@@ -280,7 +279,7 @@ namespace JalnoTra
 							if (GlobalConst.HLP106B_SF_ParameterSetting.Contains(strPrinterName))
 							{
 								FormSetting_106B_SF formSetting_106B_SF = new FormSetting_106B_SF();
-								formSetting_106B_SF.WhichProtocol = 1;
+								formSetting_106B_SF.WhichProtocol = TSC_PROTOCOL;
 								formSetting_106B_SF.IsFactory = isFactory;
 								formSetting_106B_SF.SetPrinter(printer);
 								formSetting_106B_SF.ShowDialog();
@@ -301,7 +300,7 @@ namespace JalnoTra
 								// sent before the dialog (last byte 0) and a matching one after it
 								// (last byte 1). Both halves must stay paired so the printer ends
 								// in the mode it started in.
-								if (GlobalConst.StarProtocol.Contains(strPrinterName) && WhichProtocol == 2)
+								if (GlobalConst.StarProtocol.Contains(strPrinterName) && WhichProtocol == STAR_PROTOCOL)
 								{
 									if (!printer.IsPortOpen)
 									{
@@ -322,7 +321,7 @@ namespace JalnoTra
 								formSetting_MPT_EII.ShowDialog();
 								// This is the matching second half of the command sent before the
 								// dialog.
-								if (GlobalConst.StarProtocol.Contains(strPrinterName) && WhichProtocol == 2)
+								if (GlobalConst.StarProtocol.Contains(strPrinterName) && WhichProtocol == STAR_PROTOCOL)
 								{
 									if (!printer.IsPortOpen)
 									{
@@ -341,7 +340,7 @@ namespace JalnoTra
 							else if (GlobalConst.SM_L300_ParameterSetting.Contains(strPrinterName))
 							{
 								// This uses the same before/after pairing as the EII branch above.
-								if (GlobalConst.StarProtocol.Contains(strPrinterName) && WhichProtocol == 2)
+								if (GlobalConst.StarProtocol.Contains(strPrinterName) && WhichProtocol == STAR_PROTOCOL)
 								{
 									if (!printer.IsPortOpen)
 									{
@@ -360,7 +359,7 @@ namespace JalnoTra
 								formSetting_SM_L.IsCustomer = isCustomer;
 								formSetting_SM_L.SetPrinter(printer);
 								formSetting_SM_L.ShowDialog();
-								if (GlobalConst.StarProtocol.Contains(strPrinterName) && WhichProtocol == 2)
+								if (GlobalConst.StarProtocol.Contains(strPrinterName) && WhichProtocol == STAR_PROTOCOL)
 								{
 									if (!printer.IsPortOpen)
 									{
@@ -466,7 +465,7 @@ namespace JalnoTra
 							else if (GlobalConst.LPG4_ParameterSetting.Contains(strPrinterName))
 							{
 								FormSetting_118_Seagull formSetting_118_Seagull = new FormSetting_118_Seagull();
-								formSetting_118_Seagull.WhichProtocol = 1;
+								formSetting_118_Seagull.WhichProtocol = TSC_PROTOCOL;
 								formSetting_118_Seagull.IsFactory = isFactory;
 								formSetting_118_Seagull.SetPrinter(printer);
 								formSetting_118_Seagull.ShowDialog();
@@ -491,7 +490,7 @@ namespace JalnoTra
 							else if (GlobalConst.KM118BT_ParameterSetting.Contains(strPrinterName))
 							{
 								FormSetting_KM118BT formSetting_KM118BT = new FormSetting_KM118BT();
-								formSetting_KM118BT.WhichProtocol = 1;
+								formSetting_KM118BT.WhichProtocol = TSC_PROTOCOL;
 								formSetting_KM118BT.IsFactory = isFactory;
 								formSetting_KM118BT.SetPrinter(printer);
 								formSetting_KM118BT.ShowDialog();
@@ -507,7 +506,7 @@ namespace JalnoTra
 							else if (GlobalConst.R42_ParameterSetting.Contains(strPrinterName))
 							{
 								FormSetting_R42_Seagull formSetting_R42_Seagull = new FormSetting_R42_Seagull();
-								formSetting_R42_Seagull.WhichProtocol = 1;
+								formSetting_R42_Seagull.WhichProtocol = TSC_PROTOCOL;
 								formSetting_R42_Seagull.IsCustomer = isCustomer;
 								formSetting_R42_Seagull.SetPrinter(printer);
 								formSetting_R42_Seagull.ShowDialog();
@@ -515,7 +514,7 @@ namespace JalnoTra
 							else if (GlobalConst.N41_ParameterSetting.Contains(strPrinterName))
 							{
 								FormSetting_N41 formSetting_N = new FormSetting_N41();
-								formSetting_N.WhichProtocol = 1;
+								formSetting_N.WhichProtocol = TSC_PROTOCOL;
 								formSetting_N.IsCustomer = isCustomer;
 								formSetting_N.SetPrinter(printer);
 								formSetting_N.ShowDialog();
@@ -694,7 +693,7 @@ namespace JalnoTra
 								{
 									// Checked against printer.iWhichProtocol, which can differ
 									// from the freshly queried WhichProtocol.
-									if (printer.iWhichProtocol == 1)
+									if (printer.iWhichProtocol == TSC_PROTOCOL)
 									{
 										MessageBox.Show(MyResources.NoTSCFunction);
 										return;
@@ -702,7 +701,7 @@ namespace JalnoTra
 									// The original mode is saved so it can be restored after the
 									// dialog. Only the protocol-0 case is switched and restored.
 									int iWhichProtocol = printer.iWhichProtocol;
-									if (GlobalConst.StarProtocol.Contains(strPrinterName) && printer.iWhichProtocol == 0)
+									if (GlobalConst.StarProtocol.Contains(strPrinterName) && printer.iWhichProtocol == ESC_PROTOCOL)
 									{
 										if (!printer.IsPortOpen)
 										{
@@ -710,7 +709,7 @@ namespace JalnoTra
 										}
 										// The protocol value and the printer mode are switched
 										// together so the image form sees protocol 2.
-										printer.iWhichProtocol = 2;
+										printer.iWhichProtocol = STAR_PROTOCOL;
 										byte[] array5 = new byte[4]
 										{
 											27,
@@ -726,13 +725,13 @@ namespace JalnoTra
 									formManageImages.ShowDialog();
 									// The restore is keyed on the saved value, not the current
 									// one, because the mode was changed above.
-									if (GlobalConst.StarProtocol.Contains(strPrinterName) && iWhichProtocol == 0)
+									if (GlobalConst.StarProtocol.Contains(strPrinterName) && iWhichProtocol == ESC_PROTOCOL)
 									{
 										if (!printer.IsPortOpen)
 										{
 											printer.OpenPort();
 										}
-										printer.iWhichProtocol = 0;
+										printer.iWhichProtocol = ESC_PROTOCOL;
 										byte[] array6 = new byte[4]
 										{
 											27,
@@ -748,12 +747,12 @@ namespace JalnoTra
 							{
 								// Only protocol 0 gets this form. Protocol 1 and every other value
 								// each show a message.
-								if (WhichProtocol == 0)
+								if (WhichProtocol == ESC_PROTOCOL)
 								{
 									FormDownloadImages formDownloadImages = new FormDownloadImages(printer, true, WhichProtocol);
 									formDownloadImages.ShowDialog();
 								}
-								else if (WhichProtocol == 1)
+								else if (WhichProtocol == TSC_PROTOCOL)
 								{
 									MessageBox.Show(MyResources.NoTSCFunction);
 								}
@@ -804,12 +803,12 @@ namespace JalnoTra
 									{
 										printer.ReadTimeout = 1000;
 									}
-									if (WhichProtocol == 0 || WhichProtocol == 3)
+									if (WhichProtocol == ESC_PROTOCOL || WhichProtocol == CPCL_PROTOCOL)
 									{
 										FormDownloadFonts formDownloadFonts3 = new FormDownloadFonts(printer);
 										formDownloadFonts3.ShowDialog();
 									}
-									else if (WhichProtocol == 2)
+									else if (WhichProtocol == STAR_PROTOCOL)
 									{
 										// The protocol is saved before the printer is switched to
 										// protocol 0 for the download. The saved value of 2
@@ -821,7 +820,7 @@ namespace JalnoTra
 											{
 												printer.OpenPort();
 											}
-											printer.iWhichProtocol = 0;
+											printer.iWhichProtocol = ESC_PROTOCOL;
 											byte[] array7 = new byte[4]
 											{
 												27,
@@ -839,7 +838,7 @@ namespace JalnoTra
 											{
 												printer.OpenPort();
 											}
-											printer.iWhichProtocol = 2;
+											printer.iWhichProtocol = STAR_PROTOCOL;
 											byte[] array8 = new byte[4]
 											{
 												27,
@@ -862,7 +861,7 @@ namespace JalnoTra
 							}
 							else if (sender == btnCodePageSetting)
 							{
-								if (WhichProtocol == 1)
+								if (WhichProtocol == TSC_PROTOCOL)
 								{
 									MessageBox.Show(MyResources.NoTSCFunction);
 								}
@@ -973,7 +972,7 @@ namespace JalnoTra
 			// from the current selection.
 			CheckButtonRightsByPrinterType();
 			// This is a starting guess only: 1 for listed TSPL models and 0 otherwise.
-			WhichProtocol = (GlobalConst.TSPL_PrinterList.Contains(strPrinterName) ? 1 : 0);
+			WhichProtocol = (GlobalConst.TSPL_PrinterList.Contains(strPrinterName) ? TSC_PROTOCOL : ESC_PROTOCOL);
 			portChanged = false;
 		}
 
@@ -1472,7 +1471,7 @@ namespace JalnoTra
 								return;
 							}
 							WhichProtocol = printer.QueryProtocol();
-							if (WhichProtocol == 1)
+							if (WhichProtocol == TSC_PROTOCOL)
 							{
 								array = Encoding.GetEncoding("ASCII").GetBytes("ZZZDFUMODE\n\r");
 							}
