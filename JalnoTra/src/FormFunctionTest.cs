@@ -306,14 +306,14 @@ namespace JalnoTra
 									{
 										printer.OpenPort();
 									}
-									byte[] array = new byte[4]
+									byte[] escModeCommand = new byte[4]
 									{
 										27,
 										27,
 										128,
 										0
 									};
-									printer.WriteData(array, 4);
+									printer.WriteData(escModeCommand, 4);
 								}
 								FormSetting_MPT_EII formSetting_MPT_EII = new FormSetting_MPT_EII(WhichProtocol);
 								formSetting_MPT_EII.IsCustomer = isCustomer;
@@ -327,14 +327,14 @@ namespace JalnoTra
 									{
 										printer.OpenPort();
 									}
-									byte[] array2 = new byte[4]
+									byte[] starModeCommand = new byte[4]
 									{
 										27,
 										27,
 										128,
 										1
 									};
-									printer.WriteData(array2, 4);
+									printer.WriteData(starModeCommand, 4);
 								}
 							}
 							else if (GlobalConst.SM_L300_ParameterSetting.Contains(strPrinterName))
@@ -346,14 +346,14 @@ namespace JalnoTra
 									{
 										printer.OpenPort();
 									}
-									byte[] array3 = new byte[4]
+									byte[] escModeCommand = new byte[4]
 									{
 										27,
 										27,
 										128,
 										0
 									};
-									printer.WriteData(array3, 4);
+									printer.WriteData(escModeCommand, 4);
 								}
 								FormSetting_SM_L300 formSetting_SM_L = new FormSetting_SM_L300(WhichProtocol);
 								formSetting_SM_L.IsCustomer = isCustomer;
@@ -365,14 +365,14 @@ namespace JalnoTra
 									{
 										printer.OpenPort();
 									}
-									byte[] array4 = new byte[4]
+									byte[] starModeCommand = new byte[4]
 									{
 										27,
 										27,
 										128,
 										1
 									};
-									printer.WriteData(array4, 4);
+									printer.WriteData(starModeCommand, 4);
 								}
 							}
 							else if (strPrinterName.Contains("SMP-M250,"))
@@ -710,14 +710,14 @@ namespace JalnoTra
 										// The protocol value and the printer mode are switched
 										// together so the image form sees protocol 2.
 										printer.iWhichProtocol = STAR_PROTOCOL;
-										byte[] array5 = new byte[4]
+										byte[] starModeCommand = new byte[4]
 										{
 											27,
 											27,
 											128,
 											1
 										};
-										printer.WriteData(array5, 4);
+										printer.WriteData(starModeCommand, 4);
 									}
 									FormManageImages formManageImages = new FormManageImages();
 									ucPrinterListWithConfigure1.lstPrinter.SelectedValue.ToString().Trim();
@@ -732,14 +732,14 @@ namespace JalnoTra
 											printer.OpenPort();
 										}
 										printer.iWhichProtocol = ESC_PROTOCOL;
-										byte[] array6 = new byte[4]
+										byte[] escModeCommand = new byte[4]
 										{
 											27,
 											27,
 											128,
 											0
 										};
-										printer.WriteData(array6, 4);
+										printer.WriteData(escModeCommand, 4);
 									}
 								}
 							}
@@ -821,14 +821,14 @@ namespace JalnoTra
 												printer.OpenPort();
 											}
 											printer.iWhichProtocol = ESC_PROTOCOL;
-											byte[] array7 = new byte[4]
+											byte[] escModeCommand = new byte[4]
 											{
 												27,
 												27,
 												128,
 												0
 											};
-											printer.WriteData(array7, 4);
+											printer.WriteData(escModeCommand, 4);
 										}
 										FormDownloadFonts formDownloadFonts4 = new FormDownloadFonts(printer);
 										formDownloadFonts4.ShowDialog();
@@ -839,14 +839,14 @@ namespace JalnoTra
 												printer.OpenPort();
 											}
 											printer.iWhichProtocol = STAR_PROTOCOL;
-											byte[] array8 = new byte[4]
+											byte[] starModeCommand = new byte[4]
 											{
 												27,
 												27,
 												128,
 												1
 											};
-											printer.WriteData(array8, 4);
+											printer.WriteData(starModeCommand, 4);
 										}
 									}
 									else
