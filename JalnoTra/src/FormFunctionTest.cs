@@ -99,7 +99,7 @@ namespace JalnoTra
 		/// Set only when Load kills the named background process. FormClosed then uses it to decide
 		/// whether to restart that process.
 		/// </summary>
-		private bool _jkl;
+		private bool serverKilled;
 
 		private IContainer components;
 
@@ -700,7 +700,7 @@ namespace JalnoTra
 									}
 									// The original mode is saved so it can be restored after the
 									// dialog. Only the protocol-0 case is switched and restored.
-									int iWhichProtocol = printer.iWhichProtocol;
+									int savedProtocol = printer.iWhichProtocol;
 									if (GlobalConst.StarProtocol.Contains(strPrinterName) && printer.iWhichProtocol == ESC_PROTOCOL)
 									{
 										if (!printer.IsPortOpen)
@@ -725,7 +725,7 @@ namespace JalnoTra
 									formManageImages.ShowDialog();
 									// The restore is keyed on the saved value, not the current
 									// one, because the mode was changed above.
-									if (GlobalConst.StarProtocol.Contains(strPrinterName) && iWhichProtocol == ESC_PROTOCOL)
+									if (GlobalConst.StarProtocol.Contains(strPrinterName) && savedProtocol == ESC_PROTOCOL)
 									{
 										if (!printer.IsPortOpen)
 										{
@@ -813,7 +813,7 @@ namespace JalnoTra
 										// The protocol is saved before the printer is switched to
 										// protocol 0 for the download. The saved value of 2
 										// triggers the switch back afterwards.
-										int iWhichProtocol2 = printer.iWhichProtocol;
+										int savedProtocol = printer.iWhichProtocol;
 										if (GlobalConst.StarProtocol.Contains(strPrinterName))
 										{
 											if (!printer.IsPortOpen)
@@ -832,7 +832,7 @@ namespace JalnoTra
 										}
 										FormDownloadFonts formDownloadFonts4 = new FormDownloadFonts(printer);
 										formDownloadFonts4.ShowDialog();
-										if (iWhichProtocol2 == 2)
+										if (savedProtocol == STAR_PROTOCOL)
 										{
 											if (!printer.IsPortOpen)
 											{
@@ -992,16 +992,16 @@ namespace JalnoTra
 		/// </summary>
 		private void DataReceivedAction(byte[] data)
 		{
-			byte[] array = new byte[16];
-			int num = 0;
+			byte[] readBuffer = new byte[16];
+			int bytesRead = 0;
 			// Only when the event carries no bytes is the port read, and the chunk is built from that read's count.
 			if (data == null || data.Length == 0)
 			{
-				num = currentPort.ReadData(array, 0, 16);
-				data = new byte[num];
-				for (int i = 0; i < num; i++)
+				bytesRead = currentPort.ReadData(readBuffer, 0, 16);
+				data = new byte[bytesRead];
+				for (int i = 0; i < bytesRead; i++)
 				{
-					data[i] = array[i];
+					data[i] = readBuffer[i];
 				}
 			}
 			// The first chunk is stored as is, without copying.
@@ -1010,16 +1010,16 @@ namespace JalnoTra
 				dataReceived = data;
 				return;
 			}
-			byte[] array2 = new byte[dataReceived.Length + data.Length];
+			byte[] joined = new byte[dataReceived.Length + data.Length];
 			for (int j = 0; j < dataReceived.Length; j++)
 			{
-				array2[j] = dataReceived[j];
+				joined[j] = dataReceived[j];
 			}
 			for (int k = 0; k < data.Length; k++)
 			{
-				array2[dataReceived.Length + k] = data[k];
+				joined[dataReceived.Length + k] = data[k];
 			}
-			dataReceived = array2;
+			dataReceived = joined;
 		}
 
 		private void port_ErrorReceived(object sender, EventArgs e)
@@ -1133,14 +1133,14 @@ namespace JalnoTra
 			{
 				'|'
 			})[0].Trim());
-			// A process with this name is killed while the tool runs. _jkl records that so
+			// A process with this name is killed while the tool runs. serverKilled records that so
 			// FormClosed can start it again.
 			Process[] processes = Process.GetProcessesByName("DALNERIXServer");
 			foreach (Process process in processes)
 			{
 				if (process.ProcessName == "DALNERIXServer")
 				{
-					_jkl = true;
+					serverKilled = true;
 					process.Kill();
 				}
 			}
@@ -1160,10 +1160,10 @@ namespace JalnoTra
 			})[0].Trim() + ",";
 			// This holds the port type, the second '|' field. It stays empty when nothing is
 			// selected.
-			string empty = string.Empty;
+			string portType = string.Empty;
 			if (ucPrinterListWithConfigure1.lstPrinter.Text.Trim().Length > 0)
 			{
-				empty = ucPrinterListWithConfigure1.lstPrinter.Text.Split(new char[1]
+				portType = ucPrinterListWithConfigure1.lstPrinter.Text.Split(new char[1]
 				{
 					'|'
 				})[1].Trim();
@@ -1176,14 +1176,14 @@ namespace JalnoTra
 			// list. Other models are enabled unless they are excluded.
 			if (ucPrinterListWithConfigure1.lstPrinter.Text != "" && (GlobalConst.DFU_YModemCOM.Contains(strPrinterName) || GlobalConst.DFU_YModemUSB.Contains(strPrinterName)))
 			{
-				btnFWUpdate.Enabled = (empty == "USB" || (empty == "COM" && GlobalConst.DFU_YModemCOM.Contains(strPrinterName)));
+				btnFWUpdate.Enabled = (portType == "USB" || (portType == "COM" && GlobalConst.DFU_YModemCOM.Contains(strPrinterName)));
 			}
 			else
 			{
 				btnFWUpdate.Enabled = (!GlobalConst.NIsbtnDFU.Contains(strPrinterName));
 			}
 			btnManageImage.Enabled = !GlobalConst.NIsbtnManageImage.Contains(strPrinterName);
-			btnFontDownload.Enabled = (!GlobalConst.NIsbtnFontDownload.Contains(strPrinterName) && !(empty == "COM" && GlobalConst.IsbtnFontDownload_COMNot.Contains(strPrinterName)));
+			btnFontDownload.Enabled = (!GlobalConst.NIsbtnFontDownload.Contains(strPrinterName) && !(portType == "COM" && GlobalConst.IsbtnFontDownload_COMNot.Contains(strPrinterName)));
 			btnDownloadImageFMode.Enabled = !GlobalConst.NIsbtnDownloadImageFMode.Contains(strPrinterName);
 			btnCodePageSetting.Enabled = !GlobalConst.NIsbtnCodePageSetting.Contains(strPrinterName);
 			// Parameter Setting is opt-in per model. The other buttons are opt-out.
@@ -1373,7 +1373,7 @@ namespace JalnoTra
 			}
 			try
 			{
-				byte[] array = null;
+				byte[] dfuCommand = null;
 				if (portChanged)
 				{
 					SetCurrentPrinter();
@@ -1448,7 +1448,7 @@ namespace JalnoTra
 						{
 							// This command is written without first checking bidirectional
 							// support.
-							array = new byte[4]
+							dfuCommand = new byte[4]
 							{
 								29,
 								117,
@@ -1456,7 +1456,7 @@ namespace JalnoTra
 								170
 							};
 							printer.OpenPort();
-							printer.WriteData(array, array.Length);
+							printer.WriteData(dfuCommand, dfuCommand.Length);
 							return;
 						}
 						if (GlobalConst.DFU_Command.Contains(strPrinterName))
@@ -1473,11 +1473,11 @@ namespace JalnoTra
 							WhichProtocol = printer.QueryProtocol();
 							if (WhichProtocol == TSC_PROTOCOL)
 							{
-								array = Encoding.GetEncoding("ASCII").GetBytes("ZZZDFUMODE\n\r");
+								dfuCommand = Encoding.GetEncoding("ASCII").GetBytes("ZZZDFUMODE\n\r");
 							}
 							else
 							{
-								array = new byte[4]
+								dfuCommand = new byte[4]
 								{
 									29,
 									117,
@@ -1486,7 +1486,7 @@ namespace JalnoTra
 								};
 							}
 							printer.OpenPort();
-							printer.WriteData(array, array.Length);
+							printer.WriteData(dfuCommand, dfuCommand.Length);
 						}
 						// This runs after the DFU command above as well. Models that are not
 						// LPT-series continue to the external update tool.
@@ -1556,7 +1556,7 @@ namespace JalnoTra
 		/// </summary>
 		private void FormFunctionTest_FormClosed(object sender, FormClosedEventArgs e)
 		{
-			if (!_jkl)
+			if (!serverKilled)
 			{
 				return;
 			}
@@ -1564,11 +1564,11 @@ namespace JalnoTra
 			Microsoft.Win32.RegistryKey registryKey = localMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
 			if (registryKey != null)
 			{
-				string text = Convert.ToString(registryKey.GetValue("HPRTYDYZSServer"));
-				if (File.Exists(text))
+				string serverPath = Convert.ToString(registryKey.GetValue("HPRTYDYZSServer"));
+				if (File.Exists(serverPath))
 				{
-					text = Path.GetDirectoryName(text) + "\\";
-					ShellExecute(IntPtr.Zero, new StringBuilder("Open"), new StringBuilder("DALNERIXServer"), new StringBuilder(""), new StringBuilder(text), 0);
+					serverPath = Path.GetDirectoryName(serverPath) + "\\";
+					ShellExecute(IntPtr.Zero, new StringBuilder("Open"), new StringBuilder("DALNERIXServer"), new StringBuilder(""), new StringBuilder(serverPath), 0);
 				}
 				registryKey.Close();
 			}
