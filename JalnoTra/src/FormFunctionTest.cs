@@ -563,8 +563,7 @@ namespace JalnoTra
 							}
 							else if (GlobalConst.DL_801_ParameterSetting.Contains(strPrinterName))
 							{
-								FormSetting_Deli_801 formSetting_Deli_ = new FormSetting_Deli_801(printer);
-								formSetting_Deli_.ShowDialog();
+								new FormSetting_Deli_801(printer).ShowDialog();
 							}
 							else if (GlobalConst.xkcieno.Contains(strPrinterName))
 							{
@@ -573,8 +572,7 @@ namespace JalnoTra
 							}
 							else if (GlobalConst.DL_581_ParameterSetting.Contains(strPrinterName))
 							{
-								FormSetting_Deli_581 formSetting_Deli_2 = new FormSetting_Deli_581(printer);
-								formSetting_Deli_2.ShowDialog();
+								new FormSetting_Deli_581(printer).ShowDialog();
 							}
 							else if (GlobalConst.PAT_POS.Contains(strPrinterName))
 							{
@@ -784,8 +782,7 @@ namespace JalnoTra
 									// Global flag read elsewhere. It stays set after this dialog
 									// closes.
 									GlobalConst.Idlft = true;
-									FormDownloadFonts formDownloadFonts2 = new FormDownloadFonts(printer, "ghtybn");
-									formDownloadFonts2.ShowDialog();
+									new FormDownloadFonts(printer, "ghtybn").ShowDialog();
 								}
 								else if (printer.PortType == "COM" && GlobalConst.PPTII_A_Series.Contains(strPrinterName) && !ucPrinterListWithConfigure1.lstPrinter.Text.ToString().Contains("115200"))
 								{
@@ -805,8 +802,7 @@ namespace JalnoTra
 									}
 									if (WhichProtocol == ESC_PROTOCOL || WhichProtocol == CPCL_PROTOCOL)
 									{
-										FormDownloadFonts formDownloadFonts3 = new FormDownloadFonts(printer);
-										formDownloadFonts3.ShowDialog();
+										new FormDownloadFonts(printer).ShowDialog();
 									}
 									else if (WhichProtocol == STAR_PROTOCOL)
 									{
@@ -830,8 +826,7 @@ namespace JalnoTra
 											};
 											printer.WriteData(escModeCommand, 4);
 										}
-										FormDownloadFonts formDownloadFonts4 = new FormDownloadFonts(printer);
-										formDownloadFonts4.ShowDialog();
+										new FormDownloadFonts(printer).ShowDialog();
 										if (savedProtocol == STAR_PROTOCOL)
 										{
 											if (!printer.IsPortOpen)
@@ -854,8 +849,7 @@ namespace JalnoTra
 										// This is the path for protocol 1 and any other value. It
 										// uses the constructor overload with an empty name and
 										// true.
-										FormDownloadFonts formDownloadFonts5 = new FormDownloadFonts(printer, "", true);
-										formDownloadFonts5.ShowDialog();
+										new FormDownloadFonts(printer, "", true).ShowDialog();
 									}
 								}
 							}
@@ -1560,8 +1554,7 @@ namespace JalnoTra
 			{
 				return;
 			}
-			Microsoft.Win32.RegistryKey localMachine = Registry.LocalMachine;
-			Microsoft.Win32.RegistryKey registryKey = localMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
+			Microsoft.Win32.RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
 			if (registryKey != null)
 			{
 				string serverPath = Convert.ToString(registryKey.GetValue("HPRTYDYZSServer"));
