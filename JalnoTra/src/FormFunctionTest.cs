@@ -260,9 +260,9 @@ namespace JalnoTra
 							}
 							if (GlobalConst.HD100_ParameterSetting.Contains(strPrinterName))
 							{
-								FormSetting_HD100 formSetting_HD = new FormSetting_HD100();
-								formSetting_HD.SetPrinter(printer);
-								formSetting_HD.ShowDialog();
+								FormSetting_HD100 formSetting_HD100 = new FormSetting_HD100();
+								formSetting_HD100.SetPrinter(printer);
+								formSetting_HD100.ShowDialog();
 								return;
 							}
 							if (GlobalConst.HLP106B_ParameterSetting.Contains(strPrinterName))
@@ -625,9 +625,9 @@ namespace JalnoTra
 							}
 							else if (GlobalConst.HS_B_381_ParameterSetting.Contains(strPrinterName))
 							{
-								FormSetting_PM381 formSetting_PM2 = new FormSetting_PM381();
-								formSetting_PM2.SetPrinter(printer);
-								formSetting_PM2.ShowDialog();
+								FormSetting_PM381 formSetting_PM381 = new FormSetting_PM381();
+								formSetting_PM381.SetPrinter(printer);
+								formSetting_PM381.ShowDialog();
 							}
 							else if (GlobalConst.FJ_ParameterSetting.Contains(strPrinterName))
 							{
