@@ -326,8 +326,7 @@ namespace BRITETO.Printer
                                 System.Threading.Thread.Sleep(100);
                                 if (currentPort.ReadData(Returndata, 0, 1) > 0)
                                 {
-                                    // 1 has the same value as TSC_PROTOCOL.
-                                    iWhichProtocol = 1;
+                                    iWhichProtocol = TSC_PROTOCOL;
                                 }
                                 else
                                 {
@@ -1018,8 +1017,8 @@ namespace BRITETO.Printer
             switch (cmd)
             {
                 case PrintCommand.DOWNLOAD_IMG_CMD:
-                    cmdBuffer[offset] = (byte)0x12;
-                    cmdBuffer[offset + 1] = (byte)0x46;
+                    cmdBuffer[offset] = 0x12;
+                    cmdBuffer[offset + 1] = 0x46;
 
                     break;
             }
@@ -1210,7 +1209,7 @@ namespace BRITETO.Printer
         /// <returns>实际读到的数据长度</returns>
         public int ReadDataUtilEOF(byte[] buffer, int offset, byte eof, int maxSize)
         {
-            return ReadDataUtilEOF(buffer, offset, (byte)0, eof, maxSize);
+            return ReadDataUtilEOF(buffer, offset, 0, eof, maxSize);
         }
 
         /// <summary>
