@@ -195,22 +195,22 @@ namespace BRITETO.Printer
         public void FillIPSToCombox(ComboBox cmbTemp)
         {
             int i;
-            int start;
+            int sectionCount;
             // The combo box gets the whole numbers from 2 up to the model's section count, for
             // example 2,3,4,5 for a model on the IPS5 list. Unlisted models get 2,3. The first
             // item is selected.
             if (GlobalConst.IPS3.Contains("," + modelName + ","))
-                start = 3;
+                sectionCount = 3;
             else if (GlobalConst.IPS4.Contains("," + modelName + ","))
-                start = 4;
+                sectionCount = 4;
             else if (GlobalConst.IPS5.Contains("," + modelName + ","))
-                start = 5;
+                sectionCount = 5;
             else if (GlobalConst.IPS7.Contains("," + modelName + ","))
-                start = 7;
+                sectionCount = 7;
             else
-                start = 3;
+                sectionCount = 3;
             cmbTemp.Items.Clear();
-            for (i = 2; i <= start; i++)
+            for (i = 2; i <= sectionCount; i++)
             {
                 cmbTemp.Items.Add(i);
             }
@@ -224,19 +224,19 @@ namespace BRITETO.Printer
         public void FillIPSToCombox(ComboBox cmbTemp, string PN)
         {
             int i;
-            int start;
+            int sectionCount;
             if (GlobalConst.IPS3.Contains("," + PN + ","))
-                start = 3;
+                sectionCount = 3;
             else if (GlobalConst.IPS4.Contains("," + PN + ","))
-                start = 4;
+                sectionCount = 4;
             else if (GlobalConst.IPS5.Contains("," + PN + ","))
-                start = 5;
+                sectionCount = 5;
             else if (GlobalConst.IPS7.Contains("," + PN + ","))
-                start = 7;
+                sectionCount = 7;
             else
-                start = 3;
+                sectionCount = 3;
             cmbTemp.Items.Clear();
-            for (i = 2; i <= start; i++)
+            for (i = 2; i <= sectionCount; i++)
             {
                 cmbTemp.Items.Add(i);
             }
@@ -582,14 +582,14 @@ namespace BRITETO.Printer
                 byte[] data = new byte[8] { 0x1B, 0x1D, 0x28, 0x4C, 0x02, 0x00, 0x30, 0x33 };
                 currentPort.WriteData(data, 0, data.Length);
                 System.Threading.Thread.Sleep(20);
-                int belabor = currentPort.ReadData(cmdBuffer, 0, cmdBuffer.Length, false);
+                int receivedLength = currentPort.ReadData(cmdBuffer, 0, cmdBuffer.Length, false);
                 // Characters from index 12 up to the last two bytes are read as a decimal number.
                 // For a 20-byte reply, bytes 12 to 17 are parsed. A reply of 12 bytes or fewer
                 // gives -1. Text that is not numeric throws FormatException from Convert.ToInt32.
-                if (belabor > 12)
+                if (receivedLength > 12)
                 {
                     String temp = "";
-                    for (int i = 12; i < belabor - 2; i++)
+                    for (int i = 12; i < receivedLength - 2; i++)
                     {
                         temp += ((Char)cmdBuffer[i]).ToString();
                     }
@@ -922,7 +922,7 @@ namespace BRITETO.Printer
 
         public bool SwitchAutoReplayStatus()
         {
-            bool flag = false;
+            bool replied = false;
             bool isOpen = currentPort.IsOpen;
             try
             {
@@ -946,7 +946,7 @@ namespace BRITETO.Printer
                     {
                         if (currentPort.ReadData(buffer, 0, 4) > 2)
                         {                                
-                            flag = true;
+                            replied = true;
                         }
                         else
                         {
@@ -956,7 +956,7 @@ namespace BRITETO.Printer
                     catch (TimeoutException)
                     {
                     }
-                    if (flag)
+                    if (replied)
                     {
                         break;
                     }
@@ -965,7 +965,7 @@ namespace BRITETO.Printer
 
                 // Automatic replies are switched off again only after a successful reply. If no
                 // reply came, nothing more is sent.
-                if (flag)
+                if (replied)
                 {
                     //关闭自动回传
                     byte[] buffer3 = new byte[] { 29, 97, 0 }; 
@@ -988,7 +988,7 @@ namespace BRITETO.Printer
                     currentPort.ReceiveDataAsync = false;
                 }
             }
-            return flag;
+            return replied;
         }
 
         #region 协议层方法
@@ -1366,8 +1366,8 @@ namespace BRITETO.Printer
         public bool IDSNDownload(string ID, string SN)
         {
             // A port this method opens is closed again. A write error gives false.
-            bool flag = currentPort.IsOpen;
-            if (!flag)
+            bool isOpen = currentPort.IsOpen;
+            if (!isOpen)
             { currentPort.OpenPort(); }
 
             byte[] setCommand=new byte[1];
@@ -1384,7 +1384,7 @@ namespace BRITETO.Printer
             }
             finally
             {
-                if (!flag) currentPort.ClosePort();
+                if (!isOpen) currentPort.ClosePort();
             }
             return true;
         }
