@@ -934,8 +934,8 @@ namespace BRITETO.Printer
                     currentPort.OpenPort();
                 }
                 byte[] buffer = new byte[4];
-                byte[] buffer2 = new byte[] { 0x1d, 0x61, 0xff };                    
-                currentPort.WriteData(buffer2, 0, buffer2.Length); //如果打印机不支持该指令，会打印出乱码，可以一定程度判断
+                byte[] autoReplyOn = new byte[] { 0x1d, 0x61, 0xff };                    
+                currentPort.WriteData(autoReplyOn, 0, autoReplyOn.Length); //如果打印机不支持该指令，会打印出乱码，可以一定程度判断
                                   
                 // The loop reads at most six times. A reply of 3 or more bytes counts as success,
                 // and a 2 ms pause follows each short read. Read timeouts are ignored.
@@ -968,8 +968,8 @@ namespace BRITETO.Printer
                 if (replied)
                 {
                     //关闭自动回传
-                    byte[] buffer3 = new byte[] { 29, 97, 0 }; 
-                    currentPort.WriteData(buffer3, 0, buffer3.Length);
+                    byte[] autoReplyOff = new byte[] { 29, 97, 0 }; 
+                    currentPort.WriteData(autoReplyOff, 0, autoReplyOff.Length);
                 }
             }
             catch (Exception exception)
