@@ -241,7 +241,7 @@ namespace BRITETO.Printer
                             }
                             if (curSendCount > 0)
                             {
-                                fs.Read(data, headLen, (int)curSendCount);
+                                fs.Read(data, headLen, curSendCount);
                             }
                             //包序号
                             ByteArrayUtility.Int32ToByteArray(i, data, 4);
@@ -274,8 +274,8 @@ namespace BRITETO.Printer
 
                             if (GlobalConst.PT561_Serial.Contains("," + ModelName + ","))
                             {
-                                data[headLen + packageSize] = (byte)0xFF;
-                                data[headLen + packageSize + 1] = (byte)0xFF;
+                                data[headLen + packageSize] = 0xFF;
+                                data[headLen + packageSize + 1] = 0xFF;
                             }
                             else
                             {
@@ -569,7 +569,7 @@ namespace BRITETO.Printer
                                 if (GlobalConst.HTHD_Serial.Contains("," + ModelName + ",")){Command = Encoding.GetEncoding("ASCII").GetBytes(((char)27).ToString() + ((char)28).ToString() + "& V1 do \"font_download_quick\"" + "\r\n");}
                                 else {Command = Encoding.GetEncoding("ASCII").GetBytes(((char)27).ToString() + ((char)28).ToString() + "& V1 do \"font_download\"" + "\r\n");}
                             }
-                            else{byte[] Command1 = new byte[] { 0x5a, 0x5A, 0x5A, 0x46, 0x4F, 0x4E, 0x54, 0x44, 0x4c, 0x20 };Command = Command1;}
+                            else{Command = new byte[] { 0x5a, 0x5A, 0x5A, 0x46, 0x4F, 0x4E, 0x54, 0x44, 0x4c, 0x20 };}
                         }
                         try
                         {
@@ -684,7 +684,7 @@ namespace BRITETO.Printer
                             }
                             if (curSendCount > 0)
                             {
-                                fs.Read(data, headLen, (int)curSendCount);
+                                fs.Read(data, headLen, curSendCount);
                             }
                             //包序号
                             ByteArrayUtility.Int32ToByteArray(i, data, 4);
@@ -1055,7 +1055,7 @@ namespace BRITETO.Printer
                             }
                             if (curSendCount > 0)
                             {
-                                fs.Read(data, headLen, (int)curSendCount);
+                                fs.Read(data, headLen, curSendCount);
                             }
                             //包序号
                             ByteArrayUtility.Int32ToByteArray(i, data, 4);
