@@ -84,7 +84,7 @@ namespace BRITETO.Printer
                     }
 
                     //下载文件项计数, 以1开始
-                    int fileItemNo = 0;
+                    int handshakeTries = 0;
 
                     //通知开始下载
                     e.EventType = DownloadNoticeEventType.StartDownload;
@@ -94,7 +94,7 @@ namespace BRITETO.Printer
                     // the two-byte acknowledgement is read.
                     do
                     {
-                        fileItemNo++;
+                        handshakeTries++;
 
                         downloadResult = false;
                         // This model's handshake carries a third byte taken from FontType. A
@@ -141,7 +141,7 @@ namespace BRITETO.Printer
                             downloadResult = false;
                             throw exp;
                         }
-                    } while (!downloadResult && fileItemNo < 2 && !CancelCommunication);
+                    } while (!downloadResult && handshakeTries < 2 && !CancelCommunication);
 
                     if (!downloadResult)
                     {
@@ -542,7 +542,7 @@ namespace BRITETO.Printer
                     }
 
                     //下载文件项计数, 以1开始
-                    int fileItemNo = 0;
+                    int handshakeTries = 0;
 
                     //通知开始下载
                     e.EventType = DownloadNoticeEventType.StartDownload;
@@ -553,7 +553,7 @@ namespace BRITETO.Printer
                     byte[] response = new byte[2];
                     do
                     {
-                        fileItemNo++;
+                        handshakeTries++;
 
                         downloadResult = false;
                         response = new byte[2];
@@ -596,7 +596,7 @@ namespace BRITETO.Printer
                             downloadResult = false;
                             throw exp;
                         }
-                    } while (!downloadResult && fileItemNo < 2 && !CancelCommunication);
+                    } while (!downloadResult && handshakeTries < 2 && !CancelCommunication);
 
                     if (!downloadResult)
                     {
@@ -865,7 +865,7 @@ namespace BRITETO.Printer
         /// </summary>
         /// <param name="fileName">汉字库文件名称</param>
         /// <returns>true:下载成功;false:下载失败</returns>
-        public bool DownloadUserFont(string fileName,string l1)
+        public bool DownloadUserFont(string fileName,string fontName)
         {
             DownloadNoticeEventArgs e = new DownloadNoticeEventArgs();
             if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
@@ -925,7 +925,7 @@ namespace BRITETO.Printer
                     }
 
                     //下载文件项计数, 以1开始
-                    int fileItemNo = 0;
+                    int handshakeTries = 0;
 
                     //通知开始下载
                     e.EventType = DownloadNoticeEventType.StartDownload;
@@ -938,13 +938,13 @@ namespace BRITETO.Printer
                     byte[] response = new byte[2];
                     do
                     {
-                        fileItemNo++;
+                        handshakeTries++;
 
                         downloadResult = false;
                         response = new byte[2];
-                        // l1 is put between double quotes in the command as it is. A quote or line
-                        // break inside l1 would change the command text the printer receives.
-                        Command = Encoding.GetEncoding("ASCII").GetBytes(((char)27).ToString() + ((char)28).ToString() + "& V1 do \"userfont_download\" \"" + l1 + "\"" + "\r\n");
+                        // fontName is put between double quotes in the command as it is. A quote or line
+                        // break inside fontName would change the command text the printer receives.
+                        Command = Encoding.GetEncoding("ASCII").GetBytes(((char)27).ToString() + ((char)28).ToString() + "& V1 do \"userfont_download\" \"" + fontName + "\"" + "\r\n");
 
                         try
                         {
@@ -969,7 +969,7 @@ namespace BRITETO.Printer
                             downloadResult = false;
                             throw exp;
                         }
-                    } while (!downloadResult && fileItemNo < 2 && !CancelCommunication);
+                    } while (!downloadResult && handshakeTries < 2 && !CancelCommunication);
 
                     if (!downloadResult)
                     {
