@@ -36,11 +36,11 @@ namespace BRITETO.Printer
                 List<byte[]> lstImages = new List<byte[]>();
                 int iMaxBufferSize = 260;
                 byte[] reponseData = new byte[iMaxBufferSize];
-                if (iWhichProtocol == 0)
+                if (iWhichProtocol == ESC_PROTOCOL)
                 {
                     SendSimpleCommand(Command.IMAGE_QUERY_IMAGES);
                 }
-                else if (2 == iWhichProtocol)
+                else if (STAR_PROTOCOL == iWhichProtocol)
                 {
                     // Stale bytes are read and discarded before the query, so the reply buffer
                     // holds only the answer.
@@ -834,7 +834,7 @@ namespace BRITETO.Printer
                 iImageFileNameIndex = 0;
 
                 byte[] dataDownLoadBMPFile = null;
-                if (iWhichProtocol == 0)
+                if (iWhichProtocol == ESC_PROTOCOL)
                 {
                     dataDownLoadBMPFile = new byte[]
                                         {
@@ -848,7 +848,7 @@ namespace BRITETO.Printer
                                             0x31                             //下载指令
                                         };
                 }
-                else if (2 == iWhichProtocol)
+                else if (STAR_PROTOCOL == iWhichProtocol)
                 {
                     dataDownLoadBMPFile = new byte[]
                                         {
@@ -927,7 +927,7 @@ namespace BRITETO.Printer
                     FireDownloadEvent(noticeEventArgs);
                     if (CancelCommunication) break;
                     //包长度，包头8，数据W*H/8, kc1,kc2共2字节
-                    if (iWhichProtocol == 0)
+                    if (iWhichProtocol == ESC_PROTOCOL)
                     {
                         // The length field counts the fixed header bytes plus the bitmap, with
                         // width and height padded to multiples of 8. For example, 100x50 pads to
@@ -935,7 +935,7 @@ namespace BRITETO.Printer
                         // and its field sits one byte later because of the extra leading byte.
                         ByteArrayUtility.ShortToByteArray((short)(11 + width * height / 8), dataDownLoadBMPFile, 0x03);
                     }
-                    else if (2 == iWhichProtocol)
+                    else if (STAR_PROTOCOL == iWhichProtocol)
                     {
                         ByteArrayUtility.ShortToByteArray((short)(12 + width * height / 8), dataDownLoadBMPFile, 0x04);
                     }
@@ -985,23 +985,23 @@ namespace BRITETO.Printer
                     // The code bytes sit one position later in protocol 2 because of the extra
                     // leading byte in its header. PrintImage below reads them back from the same
                     // positions.
-                    if (iWhichProtocol == 0)
+                    if (iWhichProtocol == ESC_PROTOCOL)
                     {
                         dataDownLoadBMPFile[0x08] = kc1;
                         dataDownLoadBMPFile[0x09] = kc2;
                     }
-                    else if (2 == iWhichProtocol)
+                    else if (STAR_PROTOCOL == iWhichProtocol)
                     {
                         dataDownLoadBMPFile[0x09] = kc1;
                         dataDownLoadBMPFile[0x0A] = kc2;
                     }
                     //图像宽高
-                    if (iWhichProtocol == 0)
+                    if (iWhichProtocol == ESC_PROTOCOL)
                     {
                         ByteArrayUtility.ShortToByteArray((short)width, dataDownLoadBMPFile, 0x0B);
                         ByteArrayUtility.ShortToByteArray((short)height, dataDownLoadBMPFile, 0x0D);
                     }
-                    else if (2 == iWhichProtocol)
+                    else if (STAR_PROTOCOL == iWhichProtocol)
                     {
                         ByteArrayUtility.ShortToByteArray((short)width, dataDownLoadBMPFile, 0x0C);
                         ByteArrayUtility.ShortToByteArray((short)height, dataDownLoadBMPFile, 0x0E);
@@ -1189,7 +1189,7 @@ namespace BRITETO.Printer
                     //下载完成后打印
                     if (isPrintImageAfterDownload)
                     {
-                        if (iWhichProtocol == 0)
+                        if (iWhichProtocol == ESC_PROTOCOL)
                         {
                             PrintImage(dataDownLoadBMPFile[0x08], dataDownLoadBMPFile[0x09], positionByte);
                         }
