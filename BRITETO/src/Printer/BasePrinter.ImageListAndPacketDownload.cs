@@ -320,7 +320,7 @@ namespace BRITETO.Printer
                         ByteArrayUtility.Int32ToByteArray(curDataLength, preparedData, 21);
                         //数据校验
                         uint crc32 = his083nhuws(preparedData, iPackageHeaderLength, (uint)curDataLength);
-                        ByteArrayUtility.Int32ToByteArray((long)crc32, preparedData, 25);
+                        ByteArrayUtility.Int32ToByteArray(crc32, preparedData, 25);
 
                         //1,清理Reponse
                         //2,发送数据包
@@ -610,7 +610,7 @@ namespace BRITETO.Printer
                         ByteArrayUtility.Int32ToByteArray(curDataLength, preparedData, 31);
                         //数据校验
                         uint crc32 = his083nhuws(preparedData, iPackageHeaderLength, (uint)curDataLength);
-                        ByteArrayUtility.Int32ToByteArray((long)crc32, preparedData, 35);
+                        ByteArrayUtility.Int32ToByteArray(crc32, preparedData, 35);
 
                         //1,清理Reponse
                         //2,发送数据包
@@ -921,7 +921,7 @@ namespace BRITETO.Printer
                     noticeEventArgs.CurrentFileName = curFileIndex;
                     noticeEventArgs.CurrentFileItemNo = iImageFileNameIndex;
                     noticeEventArgs.CurrentFileSize = iHeight * nBytesPerLine;
-                    noticeEventArgs.CurrentFilePackageCount = (int)Math.Ceiling((double)noticeEventArgs.CurrentFileSize / (double)iPackageSize);
+                    noticeEventArgs.CurrentFilePackageCount = (int)Math.Ceiling((double)noticeEventArgs.CurrentFileSize / iPackageSize);
                     noticeEventArgs.CurrentFilePackageNo = 0;
                     noticeEventArgs.CurrentDownloadSize = 0;
                     FireDownloadEvent(noticeEventArgs);
@@ -1050,7 +1050,7 @@ namespace BRITETO.Printer
                             // and weighted into one grey level from 0 to 255. pos is advanced twice
                             // inside the expression and once more on the next line, so each loop
                             // step uses exactly three bytes.
-                            iDithering[i] = (Byte)(0xFF & (Byte)(iDataPerLine[pos] * 0.11448 + iDataPerLine[++pos] * 0.58661 + iDataPerLine[++pos] * 0.29891));
+                            iDithering[i] = 0xFF & (Byte)(iDataPerLine[pos] * 0.11448 + iDataPerLine[++pos] * 0.58661 + iDataPerLine[++pos] * 0.29891);
                             ++pos;
                         }
                         int h = 0, w = 0;
@@ -1153,7 +1153,7 @@ namespace BRITETO.Printer
                     }
                     // Data goes out in chunks of at most 2048 bytes with no reply read between
                     // them. The 100 ms pause after each chunk is the only pacing.
-                    int iPackageCount = (int)Math.Ceiling((double)packageSizeWOC / (double)iPackageSize);
+                    int iPackageCount = (int)Math.Ceiling((double)packageSizeWOC / iPackageSize);
                     int packageOffset = iPackageSize, iBuffOffset = 0;
                     for (int i = 0; i < iPackageCount; i++)
                     {
