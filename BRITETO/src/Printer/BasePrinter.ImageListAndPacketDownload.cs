@@ -863,7 +863,7 @@ namespace BRITETO.Printer
                                             0x31                             //下载指令
                                         };
                 }
-                byte[] iDataPerLine = new byte[iMaxPackageSize];
+                byte[] pixelData = new byte[iMaxPackageSize];
                 do
                 {
                     //系统中止
@@ -944,17 +944,17 @@ namespace BRITETO.Printer
                     // A code is built from the decimal text of the file index. Only an index of
                     // 100 or more yields more than two characters. Otherwise the index is padded
                     // to two digits; for example, index 3 becomes '0' and '3'.
-                    byte[] tmp = Encoding.ASCII.GetBytes(iImageFileNameIndex.ToString());
-                    if ((tmp.Length > 2) &&
-                        (tmp[0] >= minKC) && (tmp[0] <= maxKC) &&
-                        (tmp[1] >= minKC) && (tmp[1] <= 126))
+                    byte[] indexDigits = Encoding.ASCII.GetBytes(iImageFileNameIndex.ToString());
+                    if ((indexDigits.Length > 2) &&
+                        (indexDigits[0] >= minKC) && (indexDigits[0] <= maxKC) &&
+                        (indexDigits[1] >= minKC) && (indexDigits[1] <= 126))
                     {
                         // When the first two digits are both '?', the code falls back to the
                         // padded index digits.
-                        if ((tmp[0] != '?' || tmp[1] != '?'))
+                        if ((indexDigits[0] != '?' || indexDigits[1] != '?'))
                         {
-                            kc1 = tmp[0];
-                            kc2 = tmp[1];
+                            kc1 = indexDigits[0];
+                            kc2 = indexDigits[1];
                         }
                         else
                         {
@@ -1028,10 +1028,10 @@ namespace BRITETO.Printer
                         // 转换成一维数组
                         IntPtr Scan0 = bmpData.Scan0;
                         //根据当前文件大小分配空间
-                        if (_imageSize > iDataPerLine.Length) iDataPerLine = new byte[_imageSize];
+                        if (_imageSize > pixelData.Length) pixelData = new byte[_imageSize];
                         //处理每一行数据
                         iDithering = new Int32[maxSize];
-                        System.Runtime.InteropServices.Marshal.Copy(Scan0, iDataPerLine, 0, _imageSize);
+                        System.Runtime.InteropServices.Marshal.Copy(Scan0, pixelData, 0, _imageSize);
                         int pos = 0;
                         //move data into one dimension array
                         for (int i = 0; i < maxSize; ++i)
@@ -1050,7 +1050,7 @@ namespace BRITETO.Printer
                             // and weighted into one grey level from 0 to 255. pos is advanced twice
                             // inside the expression and once more on the next line, so each loop
                             // step uses exactly three bytes.
-                            iDithering[i] = 0xFF & (Byte)(iDataPerLine[pos] * 0.11448 + iDataPerLine[++pos] * 0.58661 + iDataPerLine[++pos] * 0.29891);
+                            iDithering[i] = 0xFF & (Byte)(pixelData[pos] * 0.11448 + pixelData[++pos] * 0.58661 + pixelData[++pos] * 0.29891);
                             ++pos;
                         }
                         int h = 0, w = 0;
@@ -1154,7 +1154,7 @@ namespace BRITETO.Printer
                     // Data goes out in chunks of at most 2048 bytes with no reply read between
                     // them. The 100 ms pause after each chunk is the only pacing.
                     int iPackageCount = (int)Math.Ceiling((double)packageSizeWOC / iPackageSize);
-                    int packageOffset = iPackageSize, iBuffOffset = 0;
+                    int packageLength = iPackageSize, iBuffOffset = 0;
                     for (int i = 0; i < iPackageCount; i++)
                     {
                         // Cancelling mid-image returns false straight away. The finally block
@@ -1164,23 +1164,23 @@ namespace BRITETO.Printer
                         //确定包长度
                         if (packageSizeWOC > iPackageSize)
                         {
-                            packageOffset = iPackageSize;
-                            packageSizeWOC -= packageOffset;
+                            packageLength = iPackageSize;
+                            packageSizeWOC -= packageLength;
                         }
                         else
                         {
-                            packageOffset = packageSizeWOC;
+                            packageLength = packageSizeWOC;
                         }
                         //下载
-                        this.currentPort.WriteData(image, iBuffOffset, packageOffset);
-                        iBuffOffset += packageOffset;
-                        lDownloadSize += packageOffset;
+                        this.currentPort.WriteData(image, iBuffOffset, packageLength);
+                        iBuffOffset += packageLength;
+                        lDownloadSize += packageLength;
 
                         Thread.Sleep(100);
                         noticeEventArgs.EventType = DownloadNoticeEventType.CompleteOnePacket;
                         noticeEventArgs.CurrentFilePackageNo = i;
-                        noticeEventArgs.CurrentDownloadSize += packageOffset;
-                        noticeEventArgs.TotalDownloadedSize += packageOffset;
+                        noticeEventArgs.CurrentDownloadSize += packageLength;
+                        noticeEventArgs.TotalDownloadedSize += packageLength;
                         noticeEventArgs.TotalDownloadedPackageCount += 1;
                         FireDownloadEvent(noticeEventArgs);
                     }
