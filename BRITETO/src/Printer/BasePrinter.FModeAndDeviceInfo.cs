@@ -210,7 +210,7 @@ namespace BRITETO.Printer
                     // This progress size counts unpadded rows. It can be smaller than the padded
                     // size that is actually sent, which rounds the height up to a multiple of 8.
                     e.CurrentFileSize = h * w;
-                    e.CurrentFilePackageCount = (int)Math.Ceiling((Double)e.CurrentFileSize/(double)PACKAGESIZE);
+                    e.CurrentFilePackageCount = (int)Math.Ceiling((Double)e.CurrentFileSize/PACKAGESIZE);
                     e.CurrentFilePackageNo = 0;
                     e.CurrentDownloadSize = 0;
                     FireDownloadEvent(e);
@@ -259,7 +259,7 @@ namespace BRITETO.Printer
                             // These weights sum to about 1 for a weighted grey level. The
                             // post-increments step the index through the blue, green and red bytes
                             // of one pixel. The byte cast keeps the result in 0..255.
-                            colorBit[j] = (byte)(((byte)(retVal[iColorBitIndex++] * 0.11448 + retVal[iColorBitIndex++] * 0.58661 + retVal[iColorBitIndex] * 0.29891)) & 0xFF);
+                            colorBit[j] = (byte)(retVal[iColorBitIndex++] * 0.11448 + retVal[iColorBitIndex++] * 0.58661 + retVal[iColorBitIndex] * 0.29891) & 0xFF;
 
                             iColorBitIndex++;
                         }
@@ -347,7 +347,7 @@ namespace BRITETO.Printer
 
                 /***************发送图片*****************/
                 totalDataSize= imgByteStream.Length;
-                packageCount =(int)Math.Ceiling((double)totalDataSize / (double)PACKAGESIZE);
+                packageCount =(int)Math.Ceiling((double)totalDataSize / PACKAGESIZE);
                 currentDataSize=PACKAGESIZE;
                 startPos = 0;
 
@@ -391,8 +391,7 @@ namespace BRITETO.Printer
                 {
                     //Init  Printer 
                     byte[] init= new byte[2] { 0x1B, 0x40 };
-                    byte[] startPrint = init;
-                    this.currentPort.WriteData(startPrint, 0, startPrint.Length);
+                    this.currentPort.WriteData(init, 0, init.Length);
                     
                     for (int printIndex = 1; printIndex <= fileNames.Length; printIndex++)
                     {
@@ -857,26 +856,22 @@ namespace BRITETO.Printer
 			//重新设置缓冲
 			foreach(byte abyte in System.Text.Encoding.Default.GetBytes(ID))
 			{
-				char c = (char)abyte;
-				command[start++] = (byte)c;
+				command[start++] = abyte;
 			}
 			start = 35;
 			foreach(byte abyte in System.Text.Encoding.Default.GetBytes(SN))
 			{
-				char c = (char)abyte;
-				command[start++] = (byte)c;
+				command[start++] = abyte;
 			}
 			start = 67;
 			foreach(byte abyte in System.Text.Encoding.Default.GetBytes(FactoryInfo))
 			{
-				char c = (char)abyte;
-				command[start++] = (byte)c;
+				command[start++] = abyte;
 			}
 			start = 99;
 			foreach(byte abyte in System.Text.Encoding.Default.GetBytes(PrinterName))
 			{
-				char c = (char)abyte;
-				command[start++] = (byte)c;
+				command[start++] = abyte;
 			}
                         // keep the current hardware settings of the printer
                        command[131] = resetHardWareInfo[0];
@@ -1014,8 +1009,7 @@ namespace BRITETO.Printer
 				}			
 				foreach(byte abyte in System.Text.Encoding.Default.GetBytes(IDorSN))
 				{
-					char c = (char)abyte;
-					command[start++] = (byte)c;
+					command[start++] = abyte;
 				}			
 				this.currentPort.WriteData(command, 0, 35);
 			}
@@ -1055,8 +1049,7 @@ namespace BRITETO.Printer
                 int idx = start;
                 foreach (byte abyte in System.Text.Encoding.Default.GetBytes(IDorSN))
                 {
-                    char c = (char)abyte;
-                    command[idx++] = (byte)c;
+                    command[idx++] = abyte;
                 }
                 this.currentPort.WriteData(command, 0, start + 32);
             }
