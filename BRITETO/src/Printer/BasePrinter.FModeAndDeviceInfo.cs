@@ -465,13 +465,13 @@ namespace BRITETO.Printer
                 this.currentPort.WriteData(positionByte, 0, positionByte.Length);
                 this.currentPort.WriteData(byteOfn, 0, byteOfn.Length);
                 
-				byte[] hex1 = Encoding.UTF8.GetBytes(Environment.NewLine);
+				byte[] newLine = Encoding.UTF8.GetBytes(Environment.NewLine);
 				// FS p n m prints stored picture n. The 0 here is its mode byte.
 				byte[] cmdValue = new byte[]{0x1C, 0x70, n, 0x00};
-				this.currentPort.WriteData(hex1, 0, hex1.Length);
+				this.currentPort.WriteData(newLine, 0, newLine.Length);
 				
                 this.currentPort.WriteData(cmdValue, 0, cmdValue.Length);
-                this.currentPort.WriteData(hex1, 0, hex1.Length);
+                this.currentPort.WriteData(newLine, 0, newLine.Length);
                 // GS V 66 1 feeds the paper and then cuts.
                 byte[] cutCmd = new byte[] { 0x1D, 0x56, 0x42, 0x01 };
                 this.currentPort.WriteData(cutCmd, 0, 4);
@@ -747,8 +747,8 @@ namespace BRITETO.Printer
                     this.currentPort.OpenPort();
                 this.currentPort.WriteData(dipByte, 0, dipByte.Length);
                 System.Threading.Thread.Sleep(100);
-                int Re = this.ReadData(ref reByte, 0, 2);
-                if (Re == 0)
+                int received = this.ReadData(ref reByte, 0, 2);
+                if (received == 0)
                     throw new ExceptionData(PrinterConfigure.ResourceMine.PrinterNoRespond, ExceptionAction.Prompt);	
             }
             catch (Exception e)
@@ -887,9 +887,9 @@ namespace BRITETO.Printer
 				iSum &= 0xffff;
 			}
 			ByteArrayUtility.ShortToByteArray((short)iSum, command, 257);
-			int repTimeOut = 0;
-			int reWriteTime = 0;
-			int noWrite = 0;
+			int writeTimes = 0;
+			int readTimes = 0;
+			int replyLength = 0;
 			bool isOpenned = false;
 			try
 			{
@@ -902,35 +902,35 @@ namespace BRITETO.Printer
                     //設置響應數據處理
                     byte[] reResult = new byte[1]; 
                     // Each write counts only its own reply.
-                    noWrite = 0;
-                    // This polls for a one-byte reply up to six times. reWriteTime is not reset,
+                    replyLength = 0;
+                    // This polls for a one-byte reply up to six times. readTimes is not reset,
                     // so later resends get no extra reads.
                     do 
                     {
                         try
                         {
-                            noWrite += this.currentPort.ReadData(reResult, 0, 1);
+                            replyLength += this.currentPort.ReadData(reResult, 0, 1);
                         }
                         catch (TimeoutException)
                         {
                         }
-                        if (noWrite != 0)
+                        if (replyLength != 0)
                             break;
                     }
-                    while ((reWriteTime++) < 5 && (!this.CancelCommunication));
+                    while ((readTimes++) < 5 && (!this.CancelCommunication));
 					// A reply of 0x00 means success. Any other reply causes a resend, up to six
 					// writes in total.
-					if (noWrite > 0 && reResult[0] == 0x00)
+					if (replyLength > 0 && reResult[0] == 0x00)
                     {
 						success = true;
 						break;
 					}
-                    else if (noWrite<=0 && noWrite == 0)
+                    else if (replyLength<=0 && replyLength == 0)
 					{	
 						success = false;
 						break;
                     }
-				}while((repTimeOut++) < 5);				
+				}while((writeTimes++) < 5);				
 			}
 			catch(Exception e)
 			{
@@ -945,7 +945,7 @@ namespace BRITETO.Printer
 			}
 			if (!success)
 			{
-				if (noWrite == 0)
+				if (replyLength == 0)
 					throw new BRITETO.ProvideBase.ExceptionData(PrinterConfigure.ResourceMine.PrinterDidNotRespond, ExceptionAction.Prompt);	
 				else
 					throw new BRITETO.ProvideBase.ExceptionData(PrinterConfigure.ResourceMine.SettingError, ExceptionAction.Prompt);
