@@ -49,10 +49,10 @@ namespace BRITETO.Printer
             int maxFileSize = 0;
             bool success = false;
             bool isOpenned = this.currentPort.IsOpen;
-            Bitmap bit = null;
-            int intSize = 0;
+            Bitmap bmp = null;
+            int allImagesSize = 0;
             /******************************获取第一次校验的内容**************************************************************/
-            int tmpFileSize = 0;
+            int curFileSize = 0;
             // The first pass only measures the pictures, so the buffers and the packet count are
             // known before the port is opened. Blank names and missing files add nothing here, but
             // the second pass still loads them.
@@ -63,19 +63,19 @@ namespace BRITETO.Printer
                 {
                     try
                     {
-                        bit = new Bitmap(fileName);
+                        bmp = new Bitmap(fileName);
                         // Each picture's size is the width in whole bytes times the height rounded
                         // up to a multiple of 8 rows. For example, 100x50 pixels gives 13 bytes
                         // per row and 56 rows, so 728 bytes.
-                        tmpFileSize = (bit.Width + 7) / 8 * ((bit.Height+7)/ 8) * 8;
+                        curFileSize = (bmp.Width + 7) / 8 * ((bmp.Height+7)/ 8) * 8;
                         // This is a ceiling division, so a partial packet still counts as one. For
                         // example, 728 bytes gives (728 + 1023) / 1024 = 1 packet, and 2049 bytes
                         // gives 3.
-                        commandPacketCount += (tmpFileSize + (PACKAGESIZE - 1)) / PACKAGESIZE;
-                        totalFileSize += tmpFileSize;
-                        maxFileSize = Math.Max(maxFileSize, tmpFileSize);
+                        commandPacketCount += (curFileSize + (PACKAGESIZE - 1)) / PACKAGESIZE;
+                        totalFileSize += curFileSize;
+                        maxFileSize = Math.Max(maxFileSize, curFileSize);
 
-                        intSize += tmpFileSize;
+                        allImagesSize += curFileSize;
                     }
                     catch (Exception ex)
                     {
@@ -84,9 +84,9 @@ namespace BRITETO.Printer
                     }
                     finally
                     {
-                        if (bit != null)
+                        if (bmp != null)
                         {
-                            bit.Dispose();
+                            bmp.Dispose();
                         }
                     }
                 }
@@ -105,7 +105,7 @@ namespace BRITETO.Printer
 
 
             e.PromptRestartPrinter = true;
-            byte[] imgByteStream, retVal, beginDownloadCommandArry;
+            byte[] imgByteStream, pixelBuffer, beginDownloadCommandArry;
             int moveItem;
             int[] colorBit;
             int i, w, h, rw, rh, itemNo;
@@ -127,7 +127,7 @@ namespace BRITETO.Printer
 
             int totalDataSize, packageCount ;
             byte[] sendImage;
-            int ImageItem;
+            int packageIndex;
             try
             {
                 /********打开端口******/
@@ -147,7 +147,7 @@ namespace BRITETO.Printer
 						};
                 // Each picture takes 4 extra bytes for its two 16-bit size fields: width in bytes,
                 // then height in rows of 8.
-                imgByteStream = new byte[intSize + 4 * fileNames.Length];
+                imgByteStream = new byte[allImagesSize + 4 * fileNames.Length];
 
                 imgByteStream[0] = 0x1c;
                 imgByteStream[1] = 0x71;
@@ -158,7 +158,7 @@ namespace BRITETO.Printer
                 for (i = 0; i < imgByteStream.Length; i++)
                     imgByteStream[i] = 0;
                 moveItem = 0;
-                retVal = new byte[maxFileSize];
+                pixelBuffer = new byte[maxFileSize];
                 colorBit = new int[maxFileSize];
                 do
                 {
@@ -171,23 +171,23 @@ namespace BRITETO.Printer
                     {
                         try
                         {
-                            if (bit != null)
-                                bit.Dispose();
+                            if (bmp != null)
+                                bmp.Dispose();
                         }
                         catch
                         {
                         }
 
-                        bit = new Bitmap(fileName);
+                        bmp = new Bitmap(fileName);
                     }
                     catch (Exception ex)
                     {
                         throw new ExceptionData(ex, Printer.PrinterConfigure.ResourceMine.ImageReadError, ExceptionAction.Prompt);
                     }
-                    w = (bit.Width+7) / 8 ;
-                    h = bit.Height;
+                    w = (bmp.Width+7) / 8 ;
+                    h = bmp.Height;
                     rh =  (h+7)/8*8;
-                    rw = (bit.Width+7)/8*8;
+                    rw = (bmp.Width+7)/8*8;
                     /***载入完毕*******/
                     success = false;
                     /***通知下载开始*****/
@@ -228,22 +228,22 @@ namespace BRITETO.Printer
 
                     // Locking as 24bpp makes GDI+ hand back three bytes per pixel whatever the
                     // file's own format, which is what the grey conversion below reads.
-                    BitmapData bData = bit.LockBits(new Rectangle(0, 0, bit.Width, bit.Height),
+                    BitmapData bData = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height),
                         ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
-                    bmHeight = bit.Height;
-                    bmWidth = bit.Width;
+                    bmHeight = bmp.Height;
+                    bmWidth = bmp.Width;
                     stride = bData.Stride;
                     picTotalSize = stride * h;
                     picTotalCount = bmWidth * bmHeight;
                     try
                     {
                         currPixPtr = bData.Scan0;
-                        if (picTotalSize > retVal.Length)
-                            retVal = new byte[picTotalSize];
+                        if (picTotalSize > pixelBuffer.Length)
+                            pixelBuffer = new byte[picTotalSize];
                         // colorBit is an int array, so the dither can push values above 255 or
                         // below 0 without wrapping before the threshold test.
                         colorBit = new int[picTotalCount ];
-                        Marshal.Copy(currPixPtr, retVal, 0, picTotalSize);
+                        Marshal.Copy(currPixPtr, pixelBuffer, 0, picTotalSize);
                         //start filter
                         iColorBitIndex = 0;
                         for (j = 0; j < picTotalCount; j++)
@@ -259,7 +259,7 @@ namespace BRITETO.Printer
                             // These weights sum to about 1 for a weighted grey level. The
                             // post-increments step the index through the blue, green and red bytes
                             // of one pixel. The byte cast keeps the result in 0..255.
-                            colorBit[j] = (byte)(retVal[iColorBitIndex++] * 0.11448 + retVal[iColorBitIndex++] * 0.58661 + retVal[iColorBitIndex] * 0.29891) & 0xFF;
+                            colorBit[j] = (byte)(pixelBuffer[iColorBitIndex++] * 0.11448 + pixelBuffer[iColorBitIndex++] * 0.58661 + pixelBuffer[iColorBitIndex] * 0.29891) & 0xFF;
 
                             iColorBitIndex++;
                         }
@@ -306,7 +306,7 @@ namespace BRITETO.Printer
                         // This buffer is row-major with w bytes per row and is sized for the
                         // height padded to a multiple of 8. The padding rows stay zero, which
                         // means white.
-                        retVal = new byte[((bit.Width + 7) / 8)*((bit.Height+7)/8)*8];
+                        pixelBuffer = new byte[((bmp.Width + 7) / 8)*((bmp.Height+7)/8)*8];
                         for (y = 0; y < bmHeight; y++)
                         {
                             k = y * bmWidth;
@@ -326,7 +326,7 @@ namespace BRITETO.Printer
                                 if (x % 8 == 7 || x == bmWidth - 1)
                                 {
 
-                                    retVal[l++] = (byte)i;
+                                    pixelBuffer[l++] = (byte)i;
                                     i = 0;
                                 }
                             }
@@ -334,12 +334,12 @@ namespace BRITETO.Printer
                     }
                     finally
                     {
-                        bit.UnlockBits(bData);
+                        bmp.UnlockBits(bData);
                     }
 
                     // The printer takes column data, so the row-major bitmap is regrouped into
                     // vertical 8-pixel bytes before it is appended after the size fields.
-                    bmpDataToColumnData(retVal, out bmap, rw, rh);
+                    bmpDataToColumnData(pixelBuffer, out bmap, rw, rh);
                     bmap.CopyTo(imgByteStream, moveItem);
                     moveItem += bmap.Length;
                 }
@@ -356,7 +356,7 @@ namespace BRITETO.Printer
                 this.currentPort.WriteData(beginDownloadCommandArry, 0, beginDownloadCommandArry.Length);
                 Thread.Sleep(5000);
 
-                for (ImageItem = 0; ImageItem < packageCount; ImageItem++)
+                for (packageIndex = 0; packageIndex < packageCount; packageIndex++)
                 {
                     if (this.CancelCommunication)
                         return false;
@@ -379,7 +379,7 @@ namespace BRITETO.Printer
                     Thread.Sleep(200);
 
                     e.EventType = DownloadNoticeEventType.CompleteOnePacket;
-                    e.CurrentFilePackageNo = ImageItem;
+                    e.CurrentFilePackageNo = packageIndex;
                     e.CurrentDownloadSize += currentDataSize;
                     totalDownloadedSize += currentDataSize;
                     e.TotalDownloadedSize += currentDataSize;
@@ -424,8 +424,8 @@ namespace BRITETO.Printer
                     this.currentPort.ClosePort();
                 }
                 // The last picture loaded is released, so its file is no longer locked.
-                if (bit != null)
-                    bit.Dispose();
+                if (bmp != null)
+                    bmp.Dispose();
             }
             if (!this.CancelCommunication)
             {
