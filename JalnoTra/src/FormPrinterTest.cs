@@ -90,7 +90,7 @@ namespace JalnoTra
 					{
 						MessageBox.Show(MyResources.JustSupportComPort);
 					}
-					else if (this.whichProtocol == 0)
+					else if (this.whichProtocol == ESC_PROTOCOL)
 					{
 						FormPrinterStatus formPrinterStatu = new FormPrinterStatus()
 						{
@@ -150,11 +150,11 @@ namespace JalnoTra
 						// followed by a 3-line feed, plus a cut for models in the cutter list.
 						if (!GlobalConst.IsbtnBarcodeTest.Contains(PrinterName))
 						{
-							if (1 == whichProtocol)
+							if (TSC_PROTOCOL == whichProtocol)
 							{
 								this.printer.btnBarcodeTestTSCCode();
 							}
-							else if (whichProtocol == 0)
+							else if (whichProtocol == ESC_PROTOCOL)
 							{
 								this.printer.btnBarcodeTestCode();
 								this.printer.FeedLine(3);
@@ -167,12 +167,12 @@ namespace JalnoTra
 						else
 						{
 							byte[] command;
-							int num = this.whichProtocol;
-							if (num == 0)
+							int protocol = this.whichProtocol;
+							if (protocol == ESC_PROTOCOL)
 							{
 								command = new byte[2] { 18, 87 };
 							}
-							else if (num != 2)
+							else if (protocol != STAR_PROTOCOL)
 							{
 								command = new byte[2] { 18, 87 };
 							}
@@ -195,13 +195,13 @@ namespace JalnoTra
 							Delay(100);
 						}
 
-						int num1 = this.whichProtocol;
-						if (num1 == 0)
+						int protocol = this.whichProtocol;
+						if (protocol == ESC_PROTOCOL)
 						{
 							byte[] command = new byte[] { 29, 40, 65, 2, 0, 0, 3 };
 							this.printer.WriteData(command, command.Length);
 						}
-						else if (num1 != 2)
+						else if (protocol != STAR_PROTOCOL)
 						{
 							byte[] command = new byte[] { 29, 40, 65, 2, 0, 0, 3 };
 							this.printer.WriteData(command, command.Length);
@@ -426,8 +426,8 @@ namespace JalnoTra
 							}
 							else
 							{
-								int num2 = this.whichProtocol;
-								if (num2 == 0)
+								int protocol = this.whichProtocol;
+								if (protocol == ESC_PROTOCOL)
 								{
 									byte[] command;
 									if (!GlobalConst.OIsbtnBlockPrint.Contains(PrinterName))
@@ -447,12 +447,12 @@ namespace JalnoTra
 									}
 									this.printer.WriteData(command, command.Length);
 								}
-								else if (num2 == 1)
+								else if (protocol == TSC_PROTOCOL)
 								{
 									byte[] command = new byte[] { 90, 90, 90, 68, 69, 78, 83, 73, 84, 89, 84, 83, 84, 0x0d, 0x0a };
 									this.printer.WriteData(command, command.Length);
 								}
-								else if (num2 != 2)
+								else if (protocol != STAR_PROTOCOL)
 								{
 									byte[] command = new byte[] { 18, 86 };
 									this.printer.WriteData(command, command.Length);
@@ -747,7 +747,7 @@ namespace JalnoTra
 					// ESC protocol. Models in the list get a single direct command.
 					if (!GlobalConst.IsbtnCodePageTest.Contains(this.PrinterName))
 					{
-						if (this.whichProtocol == 0)
+						if (this.whichProtocol == ESC_PROTOCOL)
 						{
 							// The form is told whether the model belongs to the cutter list and
 							// whether it uses 58 mm paper.
