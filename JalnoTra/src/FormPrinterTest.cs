@@ -554,20 +554,20 @@ namespace JalnoTra
 							byte[] command1 = new byte[] { 29, 114, 2 };
 							byte[] cashCmd1 = new byte[] { 27, 112, 0, 25, 250 };
 							byte[] ask1 = new byte[1] { 1 };
-							this.printer.WriteData(command1, (int)command1.Length);
-							this.printer.ReadData(ref ask1, 0, (int)ask1.Length);
+							this.printer.WriteData(command1, command1.Length);
+							this.printer.ReadData(ref ask1, 0, ask1.Length);
 							if ((ask1[0] & 1) != 0)
 							{
 								isCashBoxOpen = true;
 							}
 							if (isCashBoxOpen)
 							{
-								this.printer.WriteData(cashCmd1, (int)cashCmd1.Length);
+								this.printer.WriteData(cashCmd1, cashCmd1.Length);
 								// Gives the drawer 140 ms to react before its status is read
 								// again.
 								System.Threading.Thread.Sleep(140);
-								this.printer.WriteData(command1, (int)command1.Length);
-								this.printer.ReadData(ref ask1, 0, (int)ask1.Length);
+								this.printer.WriteData(command1, command1.Length);
+								this.printer.ReadData(ref ask1, 0, ask1.Length);
 								isCashBoxOpen = (ask1[0] == 0 ? false : true);
 								if (!isCashBoxOpen)
 								{
@@ -600,13 +600,13 @@ namespace JalnoTra
 							// only the send itself is confirmed.
 							if (GlobalConst.LPQ_Serial.Contains(PrinterName))
 							{
-								this.printer.WriteData(cashCmd1, (int)cashCmd1.Length);
+								this.printer.WriteData(cashCmd1, cashCmd1.Length);
 								MessageBox.Show(MyResources.OpenCashdrawerCMDSend);
 							}
 							else
 							{
-								this.printer.WriteData(command1, (int)command1.Length);
-								this.printer.ReadData(ref ask1, 0, (int)ask1.Length);
+								this.printer.WriteData(command1, command1.Length);
+								this.printer.ReadData(ref ask1, 0, ask1.Length);
 								if ((ask1[0] & 1) != 0)
 								{
 									isCashBoxOpen = true;
@@ -619,10 +619,10 @@ namespace JalnoTra
                     // on each click, so the change does not carry over.
                     cashCmd1[3] = 0xe1; //225
                   }
-									this.printer.WriteData(cashCmd1, (int)cashCmd1.Length);
+									this.printer.WriteData(cashCmd1, cashCmd1.Length);
 									System.Threading.Thread.Sleep(140);
-									this.printer.WriteData(command1, (int)command1.Length);
-									this.printer.ReadData(ref ask1, 0, (int)ask1.Length);
+									this.printer.WriteData(command1, command1.Length);
+									this.printer.ReadData(ref ask1, 0, ask1.Length);
 									isCashBoxOpen = (ask1[0] == 0 ? false : true);
 									if (!isCashBoxOpen)
 									{
@@ -656,13 +656,13 @@ namespace JalnoTra
 							byte[] ask1 = new byte[1] { 1 };
 							if (GlobalConst.LPQ_Serial.Contains(PrinterName))
 							{
-								this.printer.WriteData(cashCmd1, (int)cashCmd1.Length);
+								this.printer.WriteData(cashCmd1, cashCmd1.Length);
 								MessageBox.Show(MyResources.OpenCashdrawerCMDSend);
 							}
 							else
 							{
-								this.printer.WriteData(command1, (int)command1.Length);
-								this.printer.ReadData(ref ask1, 0, (int)ask1.Length);
+								this.printer.WriteData(command1, command1.Length);
+								this.printer.ReadData(ref ask1, 0, ask1.Length);
 								if ((ask1[0] & 1) != 0)
 								{
 									isCashBoxOpen = true;
@@ -673,10 +673,10 @@ namespace JalnoTra
                   {
                     cashCmd1[3] = 0xe1; //225
                   }
-									this.printer.WriteData(cashCmd1, (int)cashCmd1.Length);
+									this.printer.WriteData(cashCmd1, cashCmd1.Length);
 									System.Threading.Thread.Sleep(140);
-									this.printer.WriteData(command1, (int)command1.Length);
-									this.printer.ReadData(ref ask1, 0, (int)ask1.Length);
+									this.printer.WriteData(command1, command1.Length);
+									this.printer.ReadData(ref ask1, 0, ask1.Length);
 									isCashBoxOpen = (ask1[0] == 0 ? false : true);
 									if (!isCashBoxOpen)
 									{
@@ -728,7 +728,7 @@ namespace JalnoTra
 						{
 							if (fStream != null)
 							{
-								((IDisposable)fStream).Dispose();
+								fStream.Dispose();
 							}
 						}
 					}
