@@ -212,19 +212,19 @@ namespace JalnoTra
         /// </summary>
         private void printerStatusAndIfOffline()
         {
-            bool ifOk = false;
+            bool ifOffline = false;
             byte[] readData = new byte[1];
             //选择即时实时命令,检查打印机是否脱机
             printer.SendSimpleCommand(BRITETO.Printer.Command.PRINTER_STATUS);
             printer.ReadData(ref readData, 0, readData.Length);
             // Bit 0x08 of the real-time status reply marks the printer as offline. The
             // offline-cause query only runs when that bit is set.
-            ifOk = (readData[0] & comBine[4]) > 0;
-            if (ifOk)
+            ifOffline = (readData[0] & comBine[4]) > 0;
+            if (ifOffline)
             {
                 txtBoxPrinterStatus.Text += MyResources.printerIsOffline + "\r\n";
-                bool pOK;
-                bool ifLack;
+                bool ifCoverOpen;
+                bool ifFeedButtonPressed;
                 bool ifNoPaper;
                 bool ifError;
                 byte[] readData1 = new byte[1];
@@ -232,11 +232,11 @@ namespace JalnoTra
                 printer.ReadData(ref readData1, 0, readData1.Length);
                 // Offline-cause byte: 0x04 means cover open, 0x08 means the feed button is
                 // pressed, 0x20 means no paper. An all-zero byte is reported as an error.
-                pOK = (readData1[0] & comBine[5]) > 0;
-                if (pOK)
+                ifCoverOpen = (readData1[0] & comBine[5]) > 0;
+                if (ifCoverOpen)
                     txtBoxPrinterStatus.Text += MyResources.coverIsOpen + "\r\n";
-                ifLack = (readData1[0] & comBine[4]) > 0;
-                if (ifLack)
+                ifFeedButtonPressed = (readData1[0] & comBine[4]) > 0;
+                if (ifFeedButtonPressed)
                     txtBoxPrinterStatus.Text += MyResources.pressedFeedButton + "\r\n";
                 ifNoPaper = (readData1[0] & comBine[2]) > 0;
                 if (ifNoPaper)
@@ -252,22 +252,22 @@ namespace JalnoTra
         /// </summary>
         private void PrinterErrorStatus()
         {
-            bool ifOk = false;
-            bool ifLack;
-            bool ifReadwaysFail;
+            bool ifCutterError = false;
+            bool ifUnrecoverableError;
+            bool ifOverheated;
             byte[] readData = new byte[1];
             printer.SendSimpleCommand(BRITETO.Printer.Command.PRINTER_ERROR_STATUS);
             printer.ReadData(ref readData, 0, readData.Length);
             // Error-status byte: 0x08 means cutter error, 0x20 means unrecoverable error, 0x40
             // means overheated.
-            ifOk = (readData[0] & comBine[4]) > 0;
-            if (ifOk)
+            ifCutterError = (readData[0] & comBine[4]) > 0;
+            if (ifCutterError)
                 txtBoxPrinterStatus.Text += MyResources.cutterError + "\r\n";
-            ifLack = (readData[0] & comBine[2]) > 0;
-            if (ifLack)
+            ifUnrecoverableError = (readData[0] & comBine[2]) > 0;
+            if (ifUnrecoverableError)
                 txtBoxPrinterStatus.Text += MyResources.unRecoverableError + "\r\n";
-            ifReadwaysFail = (readData[0] & comBine[1]) > 0;
-            if (ifReadwaysFail)
+            ifOverheated = (readData[0] & comBine[1]) > 0;
+            if (ifOverheated)
                 txtBoxPrinterStatus.Text += MyResources.ToHot + "\r\n";
         }
         private BRITETO.Printer.BasePrinter printer;
@@ -308,13 +308,13 @@ namespace JalnoTra
         {
             bool ifOk = false;
             bool noPaper;
-            bool pOK;
+            bool coverOpen;
             byte[] sendData = new byte[] { 0x1B, 0x21, 0X3F };
             byte[] readData = new byte[1];
             printer.WriteData(sendData, sendData.Length);
             printer.ReadData(ref readData, 0, readData.Length);
-            pOK = (readData[0] & comBine[1]) > 0;
-            if (pOK)
+            coverOpen = (readData[0] & comBine[1]) > 0;
+            if (coverOpen)
                 txtBoxPrinterStatus.Text += MyResources.coverIsOpen + "\r\n";
             noPaper = (readData[0] & comBine[5]) > 0;
             if (noPaper)
@@ -361,8 +361,8 @@ namespace JalnoTra
             // count is (0x18 & 0x0C) >> 1 = 4.
             byte etbCount = (byte)((readData[7] & 0xF0) >> 1);
             byte etbInvalidCount = (byte)(readData[7] & 0x0F);
-            int blackCount = (etbCount & etbInvalidCount) >> 1;
-            r += MyResources.ETBCommandCount + blackCount + "\r\n";
+            int shownEtbCount = (etbCount & etbInvalidCount) >> 1;
+            r += MyResources.ETBCommandCount + shownEtbCount + "\r\n";
 
             txtBoxPrinterStatus.Text = r;
         }
