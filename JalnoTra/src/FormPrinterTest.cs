@@ -550,7 +550,7 @@ namespace JalnoTra
 							// bit is set, the pulse is sent and the status is read again after 140
 							// ms. The "opened" message is shown when the second status is zero, or
 							// when bit 0 was already clear at the first read.
-							bool isCashBoxOpen = false;
+							bool isCashBoxClosed = false;
 							byte[] command1 = new byte[] { 29, 114, 2 };
 							byte[] cashCmd1 = new byte[] { 27, 112, 0, 25, 250 };
 							byte[] ask1 = new byte[1] { 1 };
@@ -558,9 +558,9 @@ namespace JalnoTra
 							this.printer.ReadData(ref ask1, 0, ask1.Length);
 							if ((ask1[0] & 1) != 0)
 							{
-								isCashBoxOpen = true;
+								isCashBoxClosed = true;
 							}
-							if (isCashBoxOpen)
+							if (isCashBoxClosed)
 							{
 								this.printer.WriteData(cashCmd1, cashCmd1.Length);
 								// Gives the drawer 140 ms to react before its status is read
@@ -568,8 +568,8 @@ namespace JalnoTra
 								System.Threading.Thread.Sleep(140);
 								this.printer.WriteData(command1, command1.Length);
 								this.printer.ReadData(ref ask1, 0, ask1.Length);
-								isCashBoxOpen = (ask1[0] == 0 ? false : true);
-								if (!isCashBoxOpen)
+								isCashBoxClosed = (ask1[0] == 0 ? false : true);
+								if (!isCashBoxClosed)
 								{
 									MessageBox.Show(MyResources.cashDrawerIsOpened);
 								}
@@ -592,7 +592,7 @@ namespace JalnoTra
 						}
 						else
 						{
-							bool isCashBoxOpen = false;
+							bool isCashBoxClosed = false;
 							byte[] command1 = new byte[] { 29, 114, 2 };
 							byte[] cashCmd1 = new byte[] { 27, 112, 0, 25, 250 };
 							byte[] ask1 = new byte[1] { 1 };
@@ -609,9 +609,9 @@ namespace JalnoTra
 								this.printer.ReadData(ref ask1, 0, ask1.Length);
 								if ((ask1[0] & 1) != 0)
 								{
-									isCashBoxOpen = true;
+									isCashBoxClosed = true;
 								}
-								if (isCashBoxOpen)
+								if (isCashBoxClosed)
 								{
                   if (GlobalConst.PATMoneyBoxTest.Contains(PrinterName))
                   {
@@ -623,8 +623,8 @@ namespace JalnoTra
 									System.Threading.Thread.Sleep(140);
 									this.printer.WriteData(command1, command1.Length);
 									this.printer.ReadData(ref ask1, 0, ask1.Length);
-									isCashBoxOpen = (ask1[0] == 0 ? false : true);
-									if (!isCashBoxOpen)
+									isCashBoxClosed = (ask1[0] == 0 ? false : true);
+									if (!isCashBoxClosed)
 									{
 										MessageBox.Show(MyResources.cashDrawerIsOpened);
 									}
@@ -648,7 +648,7 @@ namespace JalnoTra
 						}
 						else
 						{
-							bool isCashBoxOpen = false;
+							bool isCashBoxClosed = false;
 							byte[] command1 = new byte[] { 29, 114, 2 };
 							// Same sequence as the first drawer test, with byte 2 set to 1 instead
 							// of 0.
@@ -665,9 +665,9 @@ namespace JalnoTra
 								this.printer.ReadData(ref ask1, 0, ask1.Length);
 								if ((ask1[0] & 1) != 0)
 								{
-									isCashBoxOpen = true;
+									isCashBoxClosed = true;
 								}
-								if (isCashBoxOpen)
+								if (isCashBoxClosed)
 								{
                   if (GlobalConst.PATMoneyBoxTest.Contains(PrinterName))
                   {
@@ -677,8 +677,8 @@ namespace JalnoTra
 									System.Threading.Thread.Sleep(140);
 									this.printer.WriteData(command1, command1.Length);
 									this.printer.ReadData(ref ask1, 0, ask1.Length);
-									isCashBoxOpen = (ask1[0] == 0 ? false : true);
-									if (!isCashBoxOpen)
+									isCashBoxClosed = (ask1[0] == 0 ? false : true);
+									if (!isCashBoxClosed)
 									{
 										MessageBox.Show(MyResources.cashDrawerIsOpened);
 									}
