@@ -369,11 +369,11 @@ namespace JalnoTra
 						}
 						// If the zero byte sits at index 0, the length here is -1 and GetString
 						// throws. That exception goes to the common handler.
-						string v1 = System.Text.Encoding.Default.GetString(receive, 1, ptr - 1);
+						string firstVoltage = System.Text.Encoding.Default.GetString(receive, 1, ptr - 1);
 						// Converts the first reading with value / 8 / 1000, rounded to 2 decimals.
 						// For example, "96000" becomes 12 and "100500" becomes 12.56. int.Parse
 						// throws on non-numeric text.
-						v1 = Math.Round(int.Parse(v1) / 8.0 / 1000.0, 2).ToString();
+						firstVoltage = Math.Round(int.Parse(firstVoltage) / 8.0 / 1000.0, 2).ToString();
 
 						receive = new byte[10];
 						printer.WriteData(cmdSecond, cmdSecond.Length);
@@ -392,9 +392,9 @@ namespace JalnoTra
 								break;
 							}
 						}
-						string v2 = System.Text.Encoding.Default.GetString(receive, 1, ptr - 1);
+						string secondVoltage = System.Text.Encoding.Default.GetString(receive, 1, ptr - 1);
 						// The second reading is shown as received, without conversion.
-						MessageBox.Show(MyResources.md1.Replace("{0}", v1) + Environment.NewLine + MyResources.md2.Replace("{1}", v2));
+						MessageBox.Show(MyResources.md1.Replace("{0}", firstVoltage) + Environment.NewLine + MyResources.md2.Replace("{1}", secondVoltage));
 					}
 					else if (sender == this.btnBlockPrint)
 					{
@@ -705,17 +705,17 @@ namespace JalnoTra
 							try
 							{
 								fStream.BaseStream.Position = 0;
-								int num = 0;
+								int readCount = 0;
 								// Copies the file in blocks of up to 1024 bytes and stops after
 								// the first short read. For example, a 2500-byte file is sent as
 								// 1024 + 1024 + 452 bytes. A file whose length is an exact
 								// multiple of 1024 ends with a write of 0 bytes.
 								do
 								{
-									num = fStream.BaseStream.Read(buf, 0, buf.Length);
-									this.printer.WriteData(buf, num);
+									readCount = fStream.BaseStream.Read(buf, 0, buf.Length);
+									this.printer.WriteData(buf, readCount);
 								}
-								while (num != 0 && num >= buf.Length);
+								while (readCount != 0 && readCount >= buf.Length);
 							}
 							catch (Exception exception)
 							{
