@@ -31,7 +31,7 @@ namespace JalnoTra
         /// Millimetres per printer unit, set in Load (0.176 for PPD3 models, 0.125 otherwise). It
         /// is zero until then, so no conversion may run before Load assigns it.
         /// </summary>
-        private double iDpi = 0;
+        private double mmPerDot = 0;
 
         /// <summary>
         /// Allows only digits, '-' and backspace (8). Pasted text is not filtered, so int.Parse
@@ -111,13 +111,13 @@ namespace JalnoTra
                     //自动切纸
                     chkAutoCutPaper.Checked = bArrRead[3] == 0 ? false : true;
                     //打印起点
-                    txtPrintStartPosition.Text = Math.Round((bArrRead[5] + bArrRead[6] * 256) * iDpi).ToString();
+                    txtPrintStartPosition.Text = Math.Round((bArrRead[5] + bArrRead[6] * 256) * mmPerDot).ToString();
                     if (bArrRead[4] == 1)
                     {
                         txtPrintStartPosition.Text = "-" + txtPrintStartPosition.Text;
                     }
                     //切刀起点
-                    txtCutterStartPosition.Text = Math.Round((bArrRead[8] + bArrRead[9] * 256) * iDpi).ToString();
+                    txtCutterStartPosition.Text = Math.Round((bArrRead[8] + bArrRead[9] * 256) * mmPerDot).ToString();
                     if (bArrRead[7] == 1)
                     {
                         txtCutterStartPosition.Text = "-" + txtCutterStartPosition.Text;
@@ -136,7 +136,7 @@ namespace JalnoTra
                             MessageBox.Show(MyResources.ReciveDataError);
                             return;
                         }
-                        txtMarkLength.Text = Math.Round((tempArrRead[0] + tempArrRead[1] * 256) * iDpi).ToString();
+                        txtMarkLength.Text = Math.Round((tempArrRead[0] + tempArrRead[1] * 256) * mmPerDot).ToString();
                     }
                     // Reapplies the minimum labels and limits, because the sensor radio buttons
                     // may have changed without rdoLeft raising its event.
@@ -184,7 +184,7 @@ namespace JalnoTra
                     // The magnitude is compared in whole millimetres, as Read rounded it for the box,
                     // so an offset left as read is not sent again.
                     if ((bArrRead[4] != (int.Parse(txtPrintStartPosition.Text) < 0 ? 1 : 0)) ||
-                        ((Math.Round((bArrRead[5] + bArrRead[6] * 256) * iDpi) != Math.Abs(int.Parse(txtPrintStartPosition.Text)))))
+                        ((Math.Round((bArrRead[5] + bArrRead[6] * 256) * mmPerDot) != Math.Abs(int.Parse(txtPrintStartPosition.Text)))))
                     {
                         int value = int.Parse(txtPrintStartPosition.Text);
                         temCom2 = new byte[] { 0x1d, 0x28, 0x46, 0x04, 0x00, 0x01, 0x00, 0x00, 0x00 };
@@ -192,7 +192,7 @@ namespace JalnoTra
                         // out in printer units, little-endian. Example: -10 mm at 0.125 becomes
                         // 80, so the bytes are 0x50, 0x00.
                         temCom2[6] = (byte)(value > 0 ? 0 : 1);
-                        value = (int)Math.Round(Math.Abs(value) / iDpi);
+                        value = (int)Math.Round(Math.Abs(value) / mmPerDot);
                         temCom2[7] = (byte)(value % 256);
                         temCom2[8] = (byte)(value / 256);
                         temCom = printer.UnionArray(temCom, temCom2);
@@ -200,12 +200,12 @@ namespace JalnoTra
                     }
                     //切刀起点
                     if ((bArrRead[7] != (int.Parse(txtCutterStartPosition.Text) < 0 ? 1 : 0)) || 
-                        ((Math.Round((bArrRead[8] + bArrRead[9] * 256) * iDpi) != Math.Abs(int.Parse(txtCutterStartPosition.Text)))))
+                        ((Math.Round((bArrRead[8] + bArrRead[9] * 256) * mmPerDot) != Math.Abs(int.Parse(txtCutterStartPosition.Text)))))
                     {
                         int value = int.Parse(txtCutterStartPosition.Text);
                         temCom2 = new byte[] { 0x1d, 0x28, 0x46, 0x04, 0x00, 0x02, 0x00, 0x00, 0x00 };
                         temCom2[6] = (byte)(value > 0 ? 0 : 1);
-                        value = (int)Math.Round(Math.Abs(value) / iDpi);
+                        value = (int)Math.Round(Math.Abs(value) / mmPerDot);
                         temCom2[7] = (byte)(value % 256);
                         temCom2[8] = (byte)(value / 256);
                         temCom = printer.UnionArray(temCom, temCom2);
@@ -216,9 +216,9 @@ namespace JalnoTra
                     if (GlobalConst.PPD3_Serial.Contains(PrinterName))
                     {
                         temCom2 = new byte[] { 0x12, 0xB9, 0xA4, 0xB3, 0xCC, 0xC3, 0xFC, 0xC1, 0xEE, 0xF4, 0x01, 0x42, 0x57, 0x00, 0x00 };
-                        int als = (int)Math.Round(int.Parse(txtMarkLength.Text) / iDpi);
-                        temCom2[13] = (byte)(als % 256);
-                        temCom2[14] = (byte)(als / 256);
+                        int markLengthDots = (int)Math.Round(int.Parse(txtMarkLength.Text) / mmPerDot);
+                        temCom2[13] = (byte)(markLengthDots % 256);
+                        temCom2[14] = (byte)(markLengthDots / 256);
                         temCom = printer.UnionArray(temCom, temCom2);
                     }
                     //保存设置
@@ -314,8 +314,8 @@ namespace JalnoTra
             // form closes before any read.
             if ((HardInfo[0] & 0x10) > 0)
             {
-                // This first read runs while iDpi is still 0, so offsets show 0. The read after
-                // iDpi is set supplies the real values.
+                // This first read runs while mmPerDot is still 0, so offsets show 0. The read after
+                // mmPerDot is set supplies the real values.
                 Do(btnRead, e);
             }
             else
@@ -325,7 +325,7 @@ namespace JalnoTra
                 return;
             }
 
-            iDpi = GlobalConst.PPD3_Serial.Contains(PrinterName) ? 0.176 : 0.125;
+            mmPerDot = GlobalConst.PPD3_Serial.Contains(PrinterName) ? 0.176 : 0.125;
             SetPPD3Ctl();
             Do(btnRead, e);
         }
