@@ -54,17 +54,15 @@ namespace JalnoTra
 
                 if (keyCmdSupport)
                 {
-                    byte val = 0;
-                    val = (byte)(rdoVS.Checked ? 1 : 0);
                     // 1 selects virtual serial and 0 selects plain USB, the same mapping Load
                     // reads back.
-                    cpKeyCmd.SetVal(1, Command_Key.PARA_usb_interface_select, val);
+                    cpKeyCmd.SetVal(1, Command_Key.PARA_usb_interface_select, (byte)(rdoVS.Checked ? 1 : 0));
                 }
                 else
                 {
                     //此段命令会使打印机复位
 
-                    byte[] char1 = new byte[1];
+                    byte[] reply = new byte[1];
                     byte[] command = new byte[10];
 
                     //查询代码页,如果不执行此条命令，直接执行选择语言，会导致该项设置无效
@@ -86,9 +84,9 @@ namespace JalnoTra
                     //V5p系列返回值为3BYTE,其余机型返回1BYTE
                     if (GlobalConst.IsUSBSetRead372000.Contains("," + printer.ModelName + ","))
                     {
-                        char1 = new byte[3];
-                        int Length = printer.ReadData(ref char1);
-                        if (Length != 3 || char1[0] != 0x37)
+                        reply = new byte[3];
+                        int Length = printer.ReadData(ref reply);
+                        if (Length != 3 || reply[0] != 0x37)
                         {
                             MessageBox.Show(MyResources.CodePageFailure);
                             return;
@@ -96,8 +94,8 @@ namespace JalnoTra
                     }
                     else
                     {
-                        int Length = printer.ReadData(ref char1);
-                        if (Length == 0 || char1[0] != 0x31)
+                        int Length = printer.ReadData(ref reply);
+                        if (Length == 0 || reply[0] != 0x31)
                         {
                             MessageBox.Show(MyResources.CodePageFailure);
                             return;
@@ -175,7 +173,7 @@ namespace JalnoTra
                 else
                 {
                     //读取语言
-                    byte[] char1 = new byte[6];
+                    byte[] reply = new byte[6];
                     byte[] command = new byte[10];
                     command[0] = 0x1D;
                     command[1] = 0x28;
@@ -192,11 +190,11 @@ namespace JalnoTra
 
                     // Reads up to 6 bytes; the mode byte is at index 4. A reply shorter than 5
                     // bytes leaves that byte at 0, so neither radio button gets checked.
-                    int Length = printer.ReadData(ref char1, 0, char1.Length, 3);
+                    int Length = printer.ReadData(ref reply, 0, reply.Length, 3);
                     if (Length > 0)
                     {
-                        rdoVS.Checked = (char1[4] == 0x30);
-                        rdoUSB.Checked = (char1[4] == 0x31);
+                        rdoVS.Checked = (reply[4] == 0x30);
+                        rdoUSB.Checked = (reply[4] == 0x31);
                     }
                     else
                     {
