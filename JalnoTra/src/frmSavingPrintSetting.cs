@@ -13,8 +13,8 @@ namespace JalnoTra
         /// SetPrinter must run before the form is shown.
         /// </summary>
         private BasePrinter printer;
-        private string sPN;
-        private bool bSpecial;
+        private string printerName;
+        private bool keyCmdSupport;
         private Command_Key cmdKey;
 
         public frmSavingPrintSetting()
@@ -30,12 +30,12 @@ namespace JalnoTra
         public void SetPrinter(BasePrinter pr)
         {
             printer = pr;
-            sPN = "," + printer.ModelName + ",";
+            printerName = "," + printer.ModelName + ",";
 
             cmdKey = new Command_Key(pr);
             // Models in the KeyCMD list use Command_Key. All other models use the raw command
             // bytes below.
-            bSpecial = GlobalConst.KeyCMD.Contains("," + printer.ModelName + ",");
+            keyCmdSupport = GlobalConst.KeyCMD.Contains("," + printer.ModelName + ",");
         }
 
         private void btnQuit_Click(object sender, EventArgs e)
@@ -54,7 +54,7 @@ namespace JalnoTra
                 if (!bIfOpen)
                     printer.OpenPort();
 
-                if (bSpecial)
+                if (keyCmdSupport)
                 {
                     // One buffer is reused for each parameter. Each SetVal call gets the value
                     // that was written into it just before.
@@ -133,7 +133,7 @@ namespace JalnoTra
                 if (!bIfOpen)
                     printer.OpenPort();
 
-                if (bSpecial)
+                if (keyCmdSupport)
                 {
                     Byte tmp = 0;
                     cmdKey.GetVal(1, Command_Key.PARA_saving_top, ref tmp);
