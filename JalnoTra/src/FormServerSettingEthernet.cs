@@ -40,19 +40,19 @@ namespace JalnoTra
 
             printer.WriteData(buffer, buffer.Length);
             System.Threading.Thread.Sleep(100);
-            byte[] temp = new byte[6];
+            byte[] reply = new byte[6];
 
-            printer.ReadData(ref temp, 0, temp.Length);
+            printer.ReadData(ref reply, 0, reply.Length);
 
-            // Reply bytes 0 to 3 are stored in reverse, so temp[3] fills the first box and temp[0]
+            // Reply bytes 0 to 3 are stored in reverse, so reply[3] fills the first box and reply[0]
             // the last.
-            this.txtSIP1.Text = temp[3].ToString();
-            this.txtSIP2.Text = temp[2].ToString();
-            this.txtSIP3.Text = temp[1].ToString();
-            this.txtSIP4.Text = temp[0].ToString();
+            this.txtSIP1.Text = reply[3].ToString();
+            this.txtSIP2.Text = reply[2].ToString();
+            this.txtSIP3.Text = reply[1].ToString();
+            this.txtSIP4.Text = reply[0].ToString();
 
             // Port is read low byte first, as it is written, e.g. 0x28, 0x23 gives 40 + 35 * 256 = 9000.
-            this.txtSIPPort.Text = (temp[4] + temp[5] * 256).ToString();
+            this.txtSIPPort.Text = (reply[4] + reply[5] * 256).ToString();
         }
 
 		private void CheckImportNumber(object sender, System.Windows.Forms.KeyPressEventArgs e)
@@ -107,30 +107,30 @@ namespace JalnoTra
                 }
                 // The address frame is sent between this frame and the closing frame below, in
                 // that order.
-                byte[] _NI = new byte[8] { 29, 40, 69, 3, 0, 1, (byte)'I', (byte)'N' };
+                byte[] frame = new byte[8] { 29, 40, 69, 3, 0, 1, (byte)'I', (byte)'N' };
 
-                printer.WriteData(_NI, _NI.Length);
+                printer.WriteData(frame, frame.Length);
 
-                byte[] temp = new byte[15] { 0x1D, 0x28, (byte)'E', 0x04, 0x00, 0x05, 0x0B,
+                byte[] addressFrame = new byte[15] { 0x1D, 0x28, (byte)'E', 0x04, 0x00, 0x05, 0x0B,
                                                 0x06, 0x00, 0x00,0x00,0x00,0x00,0x00,0x00};
 
 
                 // Boxes are written in reverse order, matching how they were read; an empty box
                 // makes byte.Parse throw into the catch.
-                temp[9] = byte.Parse(this.txtSIP4.Text);
-                temp[10] = byte.Parse(this.txtSIP3.Text);
-                temp[11] = byte.Parse(this.txtSIP2.Text);
-                temp[12] = byte.Parse(this.txtSIP1.Text);
+                addressFrame[9] = byte.Parse(this.txtSIP4.Text);
+                addressFrame[10] = byte.Parse(this.txtSIP3.Text);
+                addressFrame[11] = byte.Parse(this.txtSIP2.Text);
+                addressFrame[12] = byte.Parse(this.txtSIP1.Text);
 
 
                 // Port goes out low byte first, e.g. 9000 gives 40 then 35.
-                temp[13] = (byte)(int.Parse(this.txtSIPPort.Text.Trim()) % 256);
-                temp[14] = (byte)(int.Parse(this.txtSIPPort.Text.Trim()) / 256);
+                addressFrame[13] = (byte)(int.Parse(this.txtSIPPort.Text.Trim()) % 256);
+                addressFrame[14] = (byte)(int.Parse(this.txtSIPPort.Text.Trim()) / 256);
 
-                printer.WriteData(temp, temp.Length);
+                printer.WriteData(addressFrame, addressFrame.Length);
 
-                _NI = new byte[9] { 29, 40, 69, 4, 0, 2, (byte)'O', (byte)'U', (byte)'T' };
-                printer.WriteData(_NI, _NI.Length);
+                frame = new byte[9] { 29, 40, 69, 4, 0, 2, (byte)'O', (byte)'U', (byte)'T' };
+                printer.WriteData(frame, frame.Length);
                 printer.ClosePort();
                 MessageBox.Show(MyResources.SavingSettingOK);
                 this.Close();
