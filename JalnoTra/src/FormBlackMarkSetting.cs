@@ -126,17 +126,17 @@ namespace JalnoTra
                     // reply.
                     if (GlobalConst.PPD3_Serial.Contains(PrinterName))
                     {
-                        byte[] tempArrRead = new byte[2];
+                        byte[] markLengthReply = new byte[2];
                         byte[] bytGetBMSMarkLength = new byte[] { 0x12, 0xB9, 0xA4, 0xB3, 0xCC, 0xC3, 0xFC, 0xC1, 0xEE, 0xF4, 0x01, 0x42, 0x52 };
                         printer.WriteData(bytGetBMSMarkLength, bytGetBMSMarkLength.Length);
                         System.Threading.Thread.Sleep(100);
-                        n = printer.ReadData(ref tempArrRead);
+                        n = printer.ReadData(ref markLengthReply);
                         if (n != 2)
                         {
                             MessageBox.Show(MyResources.ReciveDataError);
                             return;
                         }
-                        txtMarkLength.Text = Math.Round((tempArrRead[0] + tempArrRead[1] * 256) * mmPerDot).ToString();
+                        txtMarkLength.Text = Math.Round((markLengthReply[0] + markLengthReply[1] * 256) * mmPerDot).ToString();
                     }
                     // Reapplies the minimum labels and limits, because the sensor radio buttons
                     // may have changed without rdoLeft raising its event.
