@@ -61,11 +61,11 @@ namespace BRITETO.PrinterSetting
         {
             // True when the port was already open, so the finally block closes only a port opened
             // here.
-            bool ispclose = printer.IsPortOpen;
+            bool wasPortOpen = printer.IsPortOpen;
 
             try
             {
-                if (!ispclose) printer.OpenPort();
+                if (!wasPortOpen) printer.OpenPort();
                 byte[] cmds;
                 if (sender == btnGetVer)
                 {
@@ -192,7 +192,7 @@ namespace BRITETO.PrinterSetting
             }
             finally
             {
-                if (!ispclose && printer.IsPortOpen) printer.ClosePort();
+                if (!wasPortOpen && printer.IsPortOpen) printer.ClosePort();
             }
         }
 
@@ -236,10 +236,10 @@ namespace BRITETO.PrinterSetting
                 {
                     // As in Do, the port is opened for the reads and closed again if it was opened
                     // here, and a failure is shown as a message.
-                    bool ispclose = printer.IsPortOpen;
+                    bool wasPortOpen = printer.IsPortOpen;
                     try
                     {
-                        if (!ispclose) printer.OpenPort();
+                        if (!wasPortOpen) printer.OpenPort();
                         string strMask = pg.GetVal(PrinterGDS.PARA_bt_svcmask);
                         txtMask.Text = strMask.ToUpper();
                         strMask = pg.GetVal(PrinterGDS.PARA_bt_multiconn);
@@ -268,7 +268,7 @@ namespace BRITETO.PrinterSetting
                     }
                     finally
                     {
-                        if (!ispclose && printer.IsPortOpen) printer.ClosePort();
+                        if (!wasPortOpen && printer.IsPortOpen) printer.ClosePort();
                     }
                 }
             }

@@ -113,7 +113,7 @@ namespace BRITETO.PrinterSetting
         {
             // True when the port was already open; the finally block closes the port only if this
             // method opened it.
-            bool ispclose = printer.IsPortOpen;
+            bool wasPortOpen = printer.IsPortOpen;
             try
             {
                 if (!printer.IsPortOpen) printer.OpenPort();
@@ -147,7 +147,7 @@ namespace BRITETO.PrinterSetting
             }
             finally
             {
-                if (!ispclose && printer.IsPortOpen) printer.ClosePort();
+                if (!wasPortOpen && printer.IsPortOpen) printer.ClosePort();
             }
         }
 
