@@ -240,11 +240,11 @@ namespace BRITETO.PrinterSetting
                     try
                     {
                         if (!wasPortOpen) printer.OpenPort();
-                        string strMask = pg.GetVal(PrinterGDS.PARA_bt_svcmask);
-                        txtMask.Text = strMask.ToUpper();
-                        strMask = pg.GetVal(PrinterGDS.PARA_bt_multiconn);
+                        string value = pg.GetVal(PrinterGDS.PARA_bt_svcmask);
+                        txtMask.Text = value.ToUpper();
+                        value = pg.GetVal(PrinterGDS.PARA_bt_multiconn);
                         // Any value other than exactly "enable" shows as off.
-                        if (strMask == "enable")
+                        if (value == "enable")
                         {
                             rdbLFD.Checked = true;
                         }
@@ -252,8 +252,8 @@ namespace BRITETO.PrinterSetting
                         {
                             rdbLFE.Checked = true;
                         }
-                        strMask = pg.GetVal(PrinterGDS.PARA_bt_randomaddr);
-                        if (strMask == "enable")
+                        value = pg.GetVal(PrinterGDS.PARA_bt_randomaddr);
+                        if (value == "enable")
                         {
                             radioButton2.Checked = true;
                         }
