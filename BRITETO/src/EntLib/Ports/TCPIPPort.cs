@@ -35,7 +35,7 @@ namespace BRITETO.EntLib.Ports
       get
       {
         // 9100 is the port commonly used for raw printing over TCP.
-        return Convert.ToInt32(9100);
+        return 9100;
       }
     }
 
