@@ -652,8 +652,7 @@ namespace BRITETO.PrinterSetting
 
     private void FormLabelStyleSetting_Load(object sender, EventArgs e)
     {
-      int ssize = 0;
-      ssize = printer.GetLabelCounterTextSize();
+      int ssize = printer.GetLabelCounterTextSize();
       // -1 means no size could be read, and the boxes then keep their designer text. Decoding
       // reverses the packing in Setting: 35 gives high 35%16 = 3 and wide 35/16 = 2.
       if (ssize != -1)
