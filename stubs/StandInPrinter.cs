@@ -187,7 +187,7 @@ namespace StandInPrinter
 
         private static int Sum16(IList<byte> bytes, int count)
         {
-            return bytes.Take(count).Sum(b => (int)b) & 0xFFFF;
+            return bytes.Take(count).Sum(b => b) & 0xFFFF;
         }
 
         // Lines "<request hex prefix> => <reply hex>"; '#' starts a comment.
