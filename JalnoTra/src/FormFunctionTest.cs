@@ -99,7 +99,7 @@ namespace JalnoTra
 		/// Set only when Load kills the named background process. FormClosed then uses it to decide
 		/// whether to restart that process.
 		/// </summary>
-		private bool serverKilled;
+		private bool _jkl;
 
 		private IContainer components;
 
@@ -1127,14 +1127,14 @@ namespace JalnoTra
 			{
 				'|'
 			})[0].Trim());
-			// A process with this name is killed while the tool runs. serverKilled records that so
+			// A process with this name is killed while the tool runs. _jkl records that so
 			// FormClosed can start it again.
 			Process[] processes = Process.GetProcessesByName("DALNERIXServer");
 			foreach (Process process in processes)
 			{
 				if (process.ProcessName == "DALNERIXServer")
 				{
-					serverKilled = true;
+					_jkl = true;
 					process.Kill();
 				}
 			}
@@ -1550,7 +1550,7 @@ namespace JalnoTra
 		/// </summary>
 		private void FormFunctionTest_FormClosed(object sender, FormClosedEventArgs e)
 		{
-			if (!serverKilled)
+			if (!_jkl)
 			{
 				return;
 			}
