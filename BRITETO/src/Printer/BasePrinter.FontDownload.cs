@@ -83,7 +83,6 @@ namespace BRITETO.Printer
                         InitPortForDownloadFonts();
                     }
 
-                    //下载文件项计数, 以1开始
                     int handshakeTries = 0;
 
                     //通知开始下载
@@ -541,7 +540,6 @@ namespace BRITETO.Printer
                         InitPortForDownloadFontsTSC();
                     }
 
-                    //下载文件项计数, 以1开始
                     int handshakeTries = 0;
 
                     //通知开始下载
@@ -924,7 +922,6 @@ namespace BRITETO.Printer
                         InitPortForDownloadFontsTSC();
                     }
 
-                    //下载文件项计数, 以1开始
                     int handshakeTries = 0;
 
                     //通知开始下载
