@@ -59,7 +59,7 @@ namespace JalnoTra
             this.MinimizeBox = false;
             this.Name = "FormSetManufactureDate";
             this.ShowIcon = false;
-            this.Load += new System.EventHandler(this.FormSetSecretKey_Load);
+            this.Load += new System.EventHandler(this.FormSetManufactureDate_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -70,7 +70,7 @@ namespace JalnoTra
             }
         }
 
-        private void FormSetSecretKey_Load(object sender, EventArgs e)
+        private void FormSetManufactureDate_Load(object sender, EventArgs e)
         {
             // The picker starts at the current date.
             this.dtManufacture.Value = DateTime.Now;
