@@ -113,7 +113,7 @@ namespace JalnoTra
 				{
 					FormPrintTextTest formPrintTextTest = new FormPrintTextTest()
 					{
-						IsESC = this.whichProtocol
+						WhichProtocol = this.whichProtocol
 					};
 					formPrintTextTest.SetPrinter(this.printer);
 					formPrintTextTest.ShowDialog();

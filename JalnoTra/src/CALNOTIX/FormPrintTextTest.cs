@@ -20,7 +20,7 @@ namespace CALNOTIX
             InitializeComponent();
         }
 
-        public int IsESC
+        public int WhichProtocol
         {
             set { protocol = value; }
         }
