@@ -105,9 +105,10 @@ namespace StandInPrinter
             }
         }
 
-        // Frame of BasePrinter.FontDownload.cs DownloadFonts (lines 159-168, 238-302), DownloadFontsTSC
-        // (lines 613-619, 681-721) and DownloadUserFont (lines 985-991, 1051-1089): DD CC BB AA, packet number (4 bytes),
-        // payload length (2 bytes), a payload area of the model's full packet size (unused bytes 0xFF),
+        // Frame of BasePrinter.FontDownload.cs DownloadFonts (lines 158-167, 237-301), DownloadFontsTSC
+        // (lines 611-617, 679-719) and DownloadUserFont (lines 982-988, 1048-1086): DD CC BB AA,
+        // packet number (4 bytes), payload length (2 bytes), a payload area of the model's full
+        // packet size (unused bytes 0xFF),
         // then a 16-bit sum of all bytes before it (0xFF 0xFF for GlobalConst.PT561_Serial models).
         // The frame is always sent at full size, so its length field does not give its size: the size is
         // the first packet size that is at least the length field and whose tail holds the sum of the
@@ -126,8 +127,8 @@ namespace StandInPrinter
             return quiet ? 0 : -1;
         }
 
-        // Mirrors the reply checks of BasePrinter.FontDownload.cs DownloadFonts lines 365-398, DownloadFontsTSC
-        // lines 769-793 and DownloadUserFont lines 1140-1164: reply bytes 0-7 equal frame bytes 0-7,
+        // Mirrors the reply checks of BasePrinter.FontDownload.cs DownloadFonts lines 364-397, DownloadFontsTSC
+        // lines 767-791 and DownloadUserFont lines 1137-1161: reply bytes 0-7 equal frame bytes 0-7,
         // bytes 8-9 are 0, bytes 10-11 the 16-bit sum of reply bytes 0-9, low byte first.
         private static byte[] DdReply(List<byte> frame)
         {
@@ -140,8 +141,9 @@ namespace StandInPrinter
         }
 
         // Frames of BasePrinter.ImageListAndPacketDownload.cs q2p9z2a7 (lines 294-322: ESC FS
-        // "& V1 do "ota"\r\n", 17 bytes) and q2p9zFont (lines 575-611: ESC FS "& V1 do "font_download"\r\n", 27 bytes): the text, then file
-        // offset, payload length and CRC32 (4 bytes each, little-endian), then the payload; answered with
+        // "& V1 do "ota"\r\n", 17 bytes) and q2p9zFont (lines 575-611: ESC FS
+        // "& V1 do "font_download"\r\n", 27 bytes): the text, then file offset, payload length
+        // and CRC32 (4 bytes each, little-endian), then the payload; answered with
         // TextFrameReply. The second text alone is also DownloadFontsTSC's start command (rules.txt): if
         // the client goes quiet before the length field has arrived, the bytes go to the rules instead.
         // Returns the frame length, 0 if this is not such a frame, -1 if more bytes are needed.
