@@ -296,11 +296,11 @@ namespace BRITETO.Printer
                     // none answer, star is chosen.
                     if (GlobalConst.CheckProtocol.Contains("," + ModelName + ","))
                     {
-                        byte[] data2;
+                        byte[] paperStatusQuery;
                         ////如发送此命令会让x86系列条码机。出现意外开钱箱的情况
                         ////判断是ESC还是TSP指令
-                        byte[] data4 = { 0x1b, 0x1b, 0x08 };
-                        currentPort.WriteData(data4, 0, data4.Length);
+                        byte[] protocolQuery = { 0x1b, 0x1b, 0x08 };
+                        currentPort.WriteData(protocolQuery, 0, protocolQuery.Length);
                         System.Threading.Thread.Sleep(100);
                         if (currentPort.ReadData(Returndata, 0, 1) > 0)
                         {
@@ -311,8 +311,8 @@ namespace BRITETO.Printer
                         else
                         {
                             ////判断是RP80/RP70还是TSP和LP某些指令
-                            data2 = new byte[] { 0x1d, 0x72, 0x01 };// 判断是RP80D指令是否正确发送
-                            currentPort.WriteData(data2, 0, data2.Length);
+                            paperStatusQuery = new byte[] { 0x1d, 0x72, 0x01 };// 判断是RP80D指令是否正确发送
+                            currentPort.WriteData(paperStatusQuery, 0, paperStatusQuery.Length);
                             System.Threading.Thread.Sleep(100);
                             if (currentPort.ReadData(Returndata, 0, 1) > 0)
                             {
@@ -321,8 +321,8 @@ namespace BRITETO.Printer
                             ////判断是BP30还是RP32指令集，还是R54的星型命令集(2013-08-11修改)
                             else
                             {
-                                byte[] data = { 0x1b, 0x21, 0x3f };// 判断是X-85/RP85/SP30B指令是否正确发送
-                                currentPort.WriteData(data, 0, data.Length);
+                                byte[] tscStatusQuery = { 0x1b, 0x21, 0x3f };// 判断是X-85/RP85/SP30B指令是否正确发送
+                                currentPort.WriteData(tscStatusQuery, 0, tscStatusQuery.Length);
                                 System.Threading.Thread.Sleep(100);
                                 if (currentPort.ReadData(Returndata, 0, 1) > 0)
                                 {
@@ -337,8 +337,8 @@ namespace BRITETO.Printer
                     }
                     else
                     {
-                        byte[] data = { 0x1b, 0x21, 0x3f };// 判断是RP80D指令是否正确发送
-                        currentPort.WriteData(data, 0, data.Length);
+                        byte[] tscStatusQuery = { 0x1b, 0x21, 0x3f };// 判断是RP80D指令是否正确发送
+                        currentPort.WriteData(tscStatusQuery, 0, tscStatusQuery.Length);
                         System.Threading.Thread.Sleep(100);
                         if (currentPort.ReadData(Returndata, 0, 1) > 0)
                         {
@@ -347,8 +347,8 @@ namespace BRITETO.Printer
                         else
                         {
                             //判断是RP80/RP70还是TSP和LP某些指令
-                            byte[] data2 = new byte[] { 0x1d, 0x72, 0x01 };// 判断是RP80D指令是否正确发送
-                            currentPort.WriteData(data2, 0, data2.Length);
+                            byte[] paperStatusQuery = new byte[] { 0x1d, 0x72, 0x01 };// 判断是RP80D指令是否正确发送
+                            currentPort.WriteData(paperStatusQuery, 0, paperStatusQuery.Length);
                             System.Threading.Thread.Sleep(100);
                             if (currentPort.ReadData(Returndata, 0, 1) > 0)
                             {
@@ -391,10 +391,10 @@ namespace BRITETO.Printer
                 byte[] readData = new byte[4];
                 readData[3] = 0x11;
                 //判断是RP80/RP70还是TSP和LP某些指令
-                byte[] data2 = new byte[] { 0x1B, 0x1B, 0x81 };// 判断是RP80D指令是否正确发送
+                byte[] starQuery = new byte[] { 0x1B, 0x1B, 0x81 };// 判断是RP80D指令是否正确发送
                 try
                 {
-                    currentPort.WriteData(data2, 0, data2.Length);
+                    currentPort.WriteData(starQuery, 0, starQuery.Length);
                     System.Threading.Thread.Sleep(100);
                     currentPort.ReadData(readData, 0, 4);
                 }
@@ -696,11 +696,11 @@ namespace BRITETO.Printer
                 { data = Encoding.GetEncoding(encoding).GetBytes(message); }
                 else
                 { data = Encoding.GetEncoding(this.GetLanguageString()).GetBytes(message); }
-                byte[] data2 = new byte[2] { 0x0d, 0x0a };
+                byte[] newLine = new byte[2] { 0x0d, 0x0a };
                 currentPort.WriteData(data, 0, data.Length);
                 for (i = 0; i < autoFeedLine; i++)
                 {
-                    currentPort.WriteData(data2, 0, 2);
+                    currentPort.WriteData(newLine, 0, 2);
                 }
                 if (cutPaper)
                 {
@@ -737,12 +737,12 @@ namespace BRITETO.Printer
                     currentPort.OpenPort();
                 }
                 byte[] data = Encoding.GetEncoding(strEncode).GetBytes(message);
-                byte[] data2 = new byte[2] { 0x0d, 0x0a };
+                byte[] newLine = new byte[2] { 0x0d, 0x0a };
 
                 currentPort.WriteData(data, 0, data.Length);
                 for (int i = 0; i < autoFeedLine; i++)
                 {
-                    currentPort.WriteData(data2, 0, 2);
+                    currentPort.WriteData(newLine, 0, 2);
                 }
 
                 if (cutPaper)
@@ -811,12 +811,12 @@ namespace BRITETO.Printer
                 }
 
                 byte[] data = Encoding.GetEncoding(this.GetLanguageString()).GetBytes(PrinterConfigure.ResourceMine.FontDownloadSuccess);
-                byte[] data2 = new byte[2] { 0x0d, 0x0a };
+                byte[] newLine = new byte[2] { 0x0d, 0x0a };
 
                 currentPort.WriteData(data, 0, data.Length);
                 for (int i = 0; i < 8; i++)
                 {
-                    currentPort.WriteData(data2, 0, 2);
+                    currentPort.WriteData(newLine, 0, 2);
                 }
 
                 if (GlobalConst.HaveCuter.Contains("," + ModelName + ","))
@@ -863,8 +863,8 @@ namespace BRITETO.Printer
                 byte[] data = System.Text.Encoding.GetEncoding(this.GetLanguageString()).GetBytes(String.Format(PrinterConfigure.ResourceMine.PrintImage, (char)kc1, (char)kc2));
                 DirectIO(data, 0, data.Length);
 
-                byte[] data2 = System.Text.Encoding.UTF8.GetBytes(System.Environment.NewLine);
-                DirectIO(data2, 0, data2.Length);
+                byte[] newLine = System.Text.Encoding.UTF8.GetBytes(System.Environment.NewLine);
+                DirectIO(newLine, 0, newLine.Length);
 
 
                 // position must not be null. An empty array sends no positioning bytes.
@@ -891,13 +891,13 @@ namespace BRITETO.Printer
 
                 // For a protocol other than ESC or star, cmdBuffer is null here.
                 DirectIO(cmdBuffer, 0, cmdBuffer.Length);
-                DirectIO(data2, 0, data2.Length);
+                DirectIO(newLine, 0, newLine.Length);
 
                 //切纸
                 if (GlobalConst.HaveCuter.Contains("," + ModelName + ","))
                 {
-                    byte[] cmtBuffer2 = new byte[] { 0x1d, 0x56, 0x42, 0x01 };
-                    DirectIO(cmtBuffer2, 0, cmtBuffer2.Length);
+                    byte[] cutCommand = new byte[] { 0x1d, 0x56, 0x42, 0x01 };
+                    DirectIO(cutCommand, 0, cutCommand.Length);
                 }
             }
             finally
