@@ -355,10 +355,10 @@ namespace JalnoTra
 									};
 									printer.WriteData(escModeCommand, 4);
 								}
-								FormSetting_SM_L300 formSetting_SM_L = new FormSetting_SM_L300(WhichProtocol);
-								formSetting_SM_L.IsCustomer = isCustomer;
-								formSetting_SM_L.SetPrinter(printer);
-								formSetting_SM_L.ShowDialog();
+								FormSetting_SM_L300 formSetting_SM_L300 = new FormSetting_SM_L300(WhichProtocol);
+								formSetting_SM_L300.IsCustomer = isCustomer;
+								formSetting_SM_L300.SetPrinter(printer);
+								formSetting_SM_L300.ShowDialog();
 								if (GlobalConst.StarProtocol.Contains(strPrinterName) && WhichProtocol == STAR_PROTOCOL)
 								{
 									if (!printer.IsPortOpen)
@@ -377,31 +377,31 @@ namespace JalnoTra
 							}
 							else if (strPrinterName.Contains("SMP-M250,"))
 							{
-								FormSetting_M240 formSetting_M = new FormSetting_M240();
-								formSetting_M.IsCustomer = isCustomer;
-								formSetting_M.SetPrinter(printer);
-								formSetting_M.ShowDialog();
+								FormSetting_M240 formSetting_M240 = new FormSetting_M240();
+								formSetting_M240.IsCustomer = isCustomer;
+								formSetting_M240.SetPrinter(printer);
+								formSetting_M240.ShowDialog();
 							}
 							else if (strPrinterName.Contains("MPD2,"))
 							{
-								FormSetting_MPD2 formSetting_MPD = new FormSetting_MPD2();
-								formSetting_MPD.IsCustomer = isCustomer;
-								formSetting_MPD.SetPrinter(printer);
-								formSetting_MPD.ShowDialog();
+								FormSetting_MPD2 formSetting_MPD2 = new FormSetting_MPD2();
+								formSetting_MPD2.IsCustomer = isCustomer;
+								formSetting_MPD2.SetPrinter(printer);
+								formSetting_MPD2.ShowDialog();
 							}
 							else if (strPrinterName.Contains("MPT-II(BT4.0),"))
 							{
-								FormSetting_MPT2BT4 formSetting_MPT2BT = new FormSetting_MPT2BT4();
-								formSetting_MPT2BT.IsCustomer = isCustomer;
-								formSetting_MPT2BT.SetPrinter(printer);
-								formSetting_MPT2BT.ShowDialog();
+								FormSetting_MPT2BT4 formSetting_MPT2BT4 = new FormSetting_MPT2BT4();
+								formSetting_MPT2BT4.IsCustomer = isCustomer;
+								formSetting_MPT2BT4.SetPrinter(printer);
+								formSetting_MPT2BT4.ShowDialog();
 							}
 							else if (strPrinterName.Contains("MPT-II,") || strPrinterName.Contains("MPT-III,") || strPrinterName.Contains("M-2,"))
 							{
-								FormSetting_MPT23 formSetting_MPT = new FormSetting_MPT23();
-								formSetting_MPT.IsCustomer = isCustomer;
-								formSetting_MPT.SetPrinter(printer);
-								formSetting_MPT.ShowDialog();
+								FormSetting_MPT23 formSetting_MPT23 = new FormSetting_MPT23();
+								formSetting_MPT23.IsCustomer = isCustomer;
+								formSetting_MPT23.SetPrinter(printer);
+								formSetting_MPT23.ShowDialog();
 							}
 							else if (strPrinterName.Contains("MPTII-LV,") || strPrinterName.Contains("M-1,"))
 							{
@@ -412,36 +412,36 @@ namespace JalnoTra
 							}
 							else if (strPrinterName.Contains("SMP-M240L,"))
 							{
-								FormSetting_SMP_240L formSetting_SMP_L = new FormSetting_SMP_240L();
-								formSetting_SMP_L.IsCustomer = isCustomer;
-								formSetting_SMP_L.SetPrinter(printer);
-								formSetting_SMP_L.ShowDialog();
+								FormSetting_SMP_240L formSetting_SMP_240L = new FormSetting_SMP_240L();
+								formSetting_SMP_240L.IsCustomer = isCustomer;
+								formSetting_SMP_240L.SetPrinter(printer);
+								formSetting_SMP_240L.ShowDialog();
 							}
 							else if (strPrinterName.Contains("MLP2,") || strPrinterName.Contains("M-5,") || strPrinterName.Contains("MLP58A,"))
 							{
-								FormSetting_MLP2 formSetting_MLP = new FormSetting_MLP2();
-								formSetting_MLP.IsCustomer = isCustomer;
-								formSetting_MLP.SetPrinter(printer);
-								formSetting_MLP.ShowDialog();
+								FormSetting_MLP2 formSetting_MLP2 = new FormSetting_MLP2();
+								formSetting_MLP2.IsCustomer = isCustomer;
+								formSetting_MLP2.SetPrinter(printer);
+								formSetting_MLP2.ShowDialog();
 							}
 							else if (GlobalConst.MPT8_ParameterSetting.Contains(strPrinterName))
 							{
-								FormSetting_MPT8 formSetting_MPT = new FormSetting_MPT8();
-								formSetting_MPT.IsCustomer = isCustomer;
-								formSetting_MPT.SetPrinter(printer);
-								formSetting_MPT.ShowDialog();
+								FormSetting_MPT8 formSetting_MPT8 = new FormSetting_MPT8();
+								formSetting_MPT8.IsCustomer = isCustomer;
+								formSetting_MPT8.SetPrinter(printer);
+								formSetting_MPT8.ShowDialog();
 							}
 							else if (GlobalConst.E200_ParameterSetting.Contains(strPrinterName))
 							{
-								FormSetting_E200 formSetting_E = new FormSetting_E200();
-								formSetting_E.SetPrinter(printer);
-								formSetting_E.ShowDialog();
+								FormSetting_E200 formSetting_E200 = new FormSetting_E200();
+								formSetting_E200.SetPrinter(printer);
+								formSetting_E200.ShowDialog();
 							}
 							else if (GlobalConst.A300_ParameterSetting.Contains(strPrinterName))
 							{
-								FormSetting_A300 formSetting_A = new FormSetting_A300();
-								formSetting_A.SetPrinter(printer);
-								formSetting_A.ShowDialog();
+								FormSetting_A300 formSetting_A300 = new FormSetting_A300();
+								formSetting_A300.SetPrinter(printer);
+								formSetting_A300.ShowDialog();
 							}
 							else if (GlobalConst.kongkam.Contains(strPrinterName))
 							{
@@ -451,16 +451,16 @@ namespace JalnoTra
 							}
 							else if (GlobalConst.M601_ParameterSetting.Contains(strPrinterName))
 							{
-								FormSetting_M601 formSetting_M = new FormSetting_M601();
-								formSetting_M.SetPrinter(printer);
-								formSetting_M.ShowDialog();
+								FormSetting_M601 formSetting_M601 = new FormSetting_M601();
+								formSetting_M601.SetPrinter(printer);
+								formSetting_M601.ShowDialog();
 							}
 							else if (GlobalConst.T300_ParameterSetting.Contains(strPrinterName))
 							{
-								FormSetting_T300 formSetting_T = new FormSetting_T300();
-								formSetting_T.SetPrinter(printer);
-								formSetting_T.IsCustomer = isCustomer;
-								formSetting_T.ShowDialog();
+								FormSetting_T300 formSetting_T300 = new FormSetting_T300();
+								formSetting_T300.SetPrinter(printer);
+								formSetting_T300.IsCustomer = isCustomer;
+								formSetting_T300.ShowDialog();
 							}
 							else if (GlobalConst.LPG4_ParameterSetting.Contains(strPrinterName))
 							{
@@ -472,13 +472,13 @@ namespace JalnoTra
 							}
 							else if (GlobalConst.KM108_ParameterSetting.Contains(strPrinterName))
 							{
-								FormSetting_KM108 formSetting_KM = new FormSetting_KM108();
+								FormSetting_KM108 formSetting_KM108 = new FormSetting_KM108();
 								// These forms take the printer's TSC_Protocol value, not
 								// WhichProtocol.
-								formSetting_KM.WhichProtocol = printer.TSC_Protocol;
-								formSetting_KM.IsFactory = isFactory;
-								formSetting_KM.SetPrinter(printer);
-								formSetting_KM.ShowDialog();
+								formSetting_KM108.WhichProtocol = printer.TSC_Protocol;
+								formSetting_KM108.IsFactory = isFactory;
+								formSetting_KM108.SetPrinter(printer);
+								formSetting_KM108.ShowDialog();
 							}
 							else if (GlobalConst.KM108_HasBT.Contains(strPrinterName))
 							{
@@ -513,17 +513,17 @@ namespace JalnoTra
 							}
 							else if (GlobalConst.N41_ParameterSetting.Contains(strPrinterName))
 							{
-								FormSetting_N41 formSetting_N = new FormSetting_N41();
-								formSetting_N.WhichProtocol = TSC_PROTOCOL;
-								formSetting_N.IsCustomer = isCustomer;
-								formSetting_N.SetPrinter(printer);
-								formSetting_N.ShowDialog();
+								FormSetting_N41 formSetting_N41 = new FormSetting_N41();
+								formSetting_N41.WhichProtocol = TSC_PROTOCOL;
+								formSetting_N41.IsCustomer = isCustomer;
+								formSetting_N41.SetPrinter(printer);
+								formSetting_N41.ShowDialog();
 							}
 							else if (GlobalConst.D21_ParameterSetting.Contains(strPrinterName))
 							{
-								FormSetting_D21 formSetting_D = new FormSetting_D21();
-								formSetting_D.SetPrinter(printer);
-								formSetting_D.ShowDialog();
+								FormSetting_D21 formSetting_D21 = new FormSetting_D21();
+								formSetting_D21.SetPrinter(printer);
+								formSetting_D21.ShowDialog();
 							}
 							else if (GlobalConst.kidks93d.Contains(strPrinterName))
 							{
@@ -533,9 +533,9 @@ namespace JalnoTra
 							}
 							else if (GlobalConst.DL886_ParameterSetting.Contains(strPrinterName))
 							{
-								FormSetting_DL886 formSetting_DL = new FormSetting_DL886();
-								formSetting_DL.SetPrinter(printer);
-								formSetting_DL.ShowDialog();
+								FormSetting_DL886 formSetting_DL886 = new FormSetting_DL886();
+								formSetting_DL886.SetPrinter(printer);
+								formSetting_DL886.ShowDialog();
 							}
 							else if (GlobalConst.DL886W_ParameterSetting.Contains(strPrinterName))
 							{
@@ -614,14 +614,14 @@ namespace JalnoTra
 							}
 							else if (GlobalConst.TP80_ParameterSetting.Contains(strPrinterName))
 							{
-								FormSetting_TP80 form = new FormSetting_TP80(printer);
-								form.ShowDialog();
+								FormSetting_TP80 formSetting_TP80 = new FormSetting_TP80(printer);
+								formSetting_TP80.ShowDialog();
 							}
 							else if (GlobalConst.HS_B_ParameterSetting.Contains(strPrinterName))
 							{
-								FormSetting_PM271 formSetting_PM = new FormSetting_PM271();
-								formSetting_PM.SetPrinter(printer);
-								formSetting_PM.ShowDialog();
+								FormSetting_PM271 formSetting_PM271 = new FormSetting_PM271();
+								formSetting_PM271.SetPrinter(printer);
+								formSetting_PM271.ShowDialog();
 							}
 							else if (GlobalConst.HS_B_381_ParameterSetting.Contains(strPrinterName))
 							{
@@ -636,9 +636,9 @@ namespace JalnoTra
 							}
 							else if (GlobalConst.IsbtnMPT725ParaSet.Contains(strPrinterName))
 							{
-								FormSetting_MPT725 formSetting_MPT = new FormSetting_MPT725();
-								formSetting_MPT.SetPrinter(printer);
-								formSetting_MPT.ShowDialog();
+								FormSetting_MPT725 formSetting_MPT725 = new FormSetting_MPT725();
+								formSetting_MPT725.SetPrinter(printer);
+								formSetting_MPT725.ShowDialog();
 							}
 							else if (GlobalConst.KM218BT_ParameterSetting.Contains(strPrinterName))
 							{
