@@ -92,21 +92,21 @@ namespace JalnoTra
 					}
 					else if (this.whichProtocol == ESC_PROTOCOL)
 					{
-						FormPrinterStatus formPrinterStatu = new FormPrinterStatus()
+						FormPrinterStatus formPrinterStatus = new FormPrinterStatus()
 						{
 							WhichProtocol = this.whichProtocol
 						};
-						formPrinterStatu.SetPrinter(this.printer);
-						formPrinterStatu.ShowDialog();
+						formPrinterStatus.SetPrinter(this.printer);
+						formPrinterStatus.ShowDialog();
 					}
 					else
 					{
-						FormPrinterStatus formPrinterStatu1 = new FormPrinterStatus()
+						FormPrinterStatus formPrinterStatus = new FormPrinterStatus()
 						{
 							WhichProtocol = this.whichProtocol
 						};
-						formPrinterStatu1.SetPrinter(this.printer);
-						formPrinterStatu1.ShowDialog();
+						formPrinterStatus.SetPrinter(this.printer);
+						formPrinterStatus.ShowDialog();
 					}
 				}
 				else if (sender == this.btnPrintText)
