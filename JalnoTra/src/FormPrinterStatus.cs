@@ -327,31 +327,31 @@ namespace JalnoTra
         private void PrinterSTARStatus()
         {
             string r = "";
-            bool ifOk;
+            bool flagSet;
             byte[] sendData = new byte[] { 0x1B, 0x1E, 0x7B, 0x7D, 0x05 };
             // The STAR status reply is read as 9 bytes. Bytes 2 to 5 hold the flags and byte 7
             // holds the batch-command counters.
             byte[] readData = new byte[9];
             printer.WriteData(sendData, sendData.Length);
             printer.ReadData(ref readData, 0, readData.Length);
-            ifOk = (readData[2] & comBine[2]) > 0;
-            if (ifOk)
+            flagSet = (readData[2] & comBine[2]) > 0;
+            if (flagSet)
                 r += MyResources.coverIsOpen + "\r\n";
 
-            ifOk = (readData[2] & comBine[4]) > 0;
-            if (ifOk)
+            flagSet = (readData[2] & comBine[4]) > 0;
+            if (flagSet)
                 r += MyResources.printerIsOffline + "\r\n";
-            ifOk = (readData[2] & comBine[5]) > 0;
-            if (ifOk)
+            flagSet = (readData[2] & comBine[5]) > 0;
+            if (flagSet)
                 r += MyResources.ExecutedETBCommand + "\r\n";//has etb
-            ifOk = (readData[3] & comBine[1]) > 0;
-            if (ifOk)
+            flagSet = (readData[3] & comBine[1]) > 0;
+            if (flagSet)
                 r += MyResources.StoppedTooHot + "\r\n";//over hot
-            ifOk = (readData[4] & comBine[4]) > 0;
-            if (ifOk)
+            flagSet = (readData[4] & comBine[4]) > 0;
+            if (flagSet)
                 r += MyResources.coverIsOpen + "\r\n";
-            ifOk = (readData[5] & comBine[4]) > 0;
-            if (ifOk)
+            flagSet = (readData[5] & comBine[4]) > 0;
+            if (flagSet)
                 r += MyResources.noPaper + "\r\n";
             // The normal message is added only when no flag above added any text.
             if (r == "")
